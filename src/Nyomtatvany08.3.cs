@@ -9,7 +9,7 @@ namespace Ber
     using System.Data;
     using System.Linq;
     
-    internal class Nyomtatvany08 : NyomtatvanyAlap {
+    internal partial class Nyomtatvany08 : NyomtatvanyAlap {
 
         public override int Letrehoz() {
 

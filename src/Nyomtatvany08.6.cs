@@ -8,10 +8,8 @@ using ClassExtensions;
 
 namespace Ber
 {
-    class Nyomtatvany08 : NyomtatvanyAlap
+    partial class Nyomtatvany08 : NyomtatvanyAlap
     {
-        VALLAL vallalat;
-        int Honap;
         private void Lap08M_06(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // Simplified employment and the Munkavallalokent2 company type never get this section.

@@ -5,7 +5,7 @@ using ClassExtensions;
 
 namespace Ber
 {
-    class Nyomtatvany08 :NyomtatvanyAlap
+    partial class Nyomtatvany08 :NyomtatvanyAlap
     {
 
         List<SZEMELY> Szemelyek;

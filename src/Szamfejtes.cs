@@ -134,7 +134,7 @@ namespace Ber
                 // A manually entered amount overrides the computed one whenever it is not null,
                 // including a manual zero.
                 decimal BerenKivuliOsszeg = sze.KeziBerenKivuliOsszeg ?? sze.BerenKivuliOsszeg;
-                decimal AdoAlap = sze.KeziAdoAlap ?? sze.AdoAlap;
+                decimal AdoAlap = sze.KeziAdoAlap ?? sze.AdoAlap ?? 0;
 
                 SZJAMunkaltatoBerenKivuli += BerenKivuliOsszeg * 15 / 100;
 
@@ -212,7 +212,7 @@ namespace Ber
             {
                 // Service charge items add their manual tax base when present, otherwise the
                 // computed one.
-                Alap += sze.KeziAdoAlap ?? sze.AdoAlap;
+                Alap += sze.KeziAdoAlap ?? sze.AdoAlap ?? 0;
             }
             return Alap;
         }
@@ -271,7 +271,8 @@ namespace Ber
             Alkalmazott,
             Egyeb,
             Vallalkozo,
-            Egyszerusitett
+            Egyszerusitett,
+            EgyszerusitettMez
         }
 
         public static List<string> JellegekTipusbol(Tipus? tipus)

@@ -197,8 +197,8 @@ namespace Ber
         }
         protected int NemFizetettTavolletNapokSzama(DateTime tol, DateTime ig)
         {
-            tol = Segedeszkoz.Korabbi(SzamfejtesVeg, tol);
-            ig = Segedeszkoz.Kesobbi(SzamfejtesKezdet, ig);
+            tol = Segedeszkoz.Kesobbi(SzamfejtesKezdet, tol);
+            ig = Segedeszkoz.Korabbi(SzamfejtesVeg, ig);
             int ss = 0;
             NaptarFrissit(SzamfejtesNaptar.NemFizetettTavollet, -1);
             // tol and ig are clamped to the payroll period; only their day numbers index the
@@ -255,7 +255,7 @@ namespace Ber
                 if (UnnepnapNemKell && s.TAVOKAZ == 18) continue;
                 // A missing TOL defaults to 1 and a missing IG to 0.
                 if (TolIgbolSzamol) d += MunkaEsUnnepnapokSzamaTavollethez(s.TOL ?? 1, s.IG ?? 0, s.TAVOKAZ);
-                else d += s.KeziNapokSzama ?? s.NapokSzama;
+                else d += s.KeziNapokSzama ?? s.NapokSzama ?? 0;
             }
             return d;
         }
