@@ -122,7 +122,29 @@ namespace Ber
                 .SelectMany(s => s.JOGVISZONY)
                 .SelectMany(j => j.SZAMFEJT)
                 .Where(sz => sz.AKTUALIS && sz.HOKOZI == hokozi && sz.IDOSZAK >= 1 && sz.IDOSZAK <= 12)
+                .Where(BevallasraKerul)
                 .ToList();
+        }
+
+        /// <summary>
+        /// A számfejtés a 08 bevallás személyes lapjaira kerül (a Nyomtatvany08.Szamfejtesek szűrése szerint):
+        /// kimarad a KATA szerinti, az egyéni vállalkozó és az őstermelő saját (1-es jellegű) jogviszonya (az az 58
+        /// bevallásra tartozik), valamint a nem biztosított, SZJA-alap nélküli szakmunkástanuló.
+        /// </summary>
+        private static bool BevallasraKerul(SZAMFEJT sz)
+        {
+            if (sz.KATA)
+                return false;
+            if (sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Egyeni2
+                && (sz.EgyeniVallalkozoSZJASzamitasiMod ?? "") == (string)Allando.EgyeniSZJAFizetesModja.KATA4)
+                return false;
+            if ((sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Egyeni2 || sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Ostermelo3)
+                && sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                return false;
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
+                && sz.SzakmTanJarulekFizMod == (string)Allando.SzakmunkasTanJarulekFiz.NemBiztositott3 && sz.SZJAAlap == 0)
+                return false;
+            return true;
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace Ber
         /// <summary>Nyitott időszak végének helyettesítő dátuma.</summary>
         public static DateTime TavoliJovo
         {
-            get { return new DateTime(9999, 12, 31); }
+            get { return new DateTime(9999, 1, 1); }
         }
 
         public static string Right(string s, int n)

@@ -128,7 +128,11 @@ namespace Ber
             else
             {
                 szDB.KulfoldonDolgozikJarulekAlap = KulfoldiMunkaEsetenJarulekAlap();
-                decimal minimumAlap = szDB.IDOSZAK >= Allando.UjTbjJarulekMinimumHatalybaLepesHonapja ? JarulekAlapMinimum() : 0;
+                // A minimum járulékalap a hatálybalépés hónapjától, a 08-as bevallás szerint nem a szakmunkástanulóra
+                // és nem a 41-es biztosítási jogviszonyra.
+                bool minimumAlkalmazando = szDB.IDOSZAK >= Allando.UjTbjJarulekMinimumHatalybaLepesHonapja
+                    && szDB.FOGJEL != Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 && szDB.AlkMinAzonosito != "41";
+                decimal minimumAlap = minimumAlkalmazando ? JarulekAlapMinimum() : 0;
                 szDB.TbJarulekAlap = TbJarulekAlap(minimumAlap).Kerekit();
                 szDB.TbJarulekOsszeg = TbJarulek(szDB.TbJarulekAlap).Kerekit();
                 szDB.CegetTerheloTbJarulekOsszeg = TbJarulek(szDB.CegetTerheloTbJarulekAlap).Kerekit();
@@ -140,12 +144,16 @@ namespace Ber
             szDB.SZJAMerteke = SZJA(szDB.SZJAAlap).Kerekit();
 
             // Kedvezmények és szakképzési hozzájárulás
-            decimal szochoKedvezmeny = 0;
-            SzocHoKedv_MegvaltozottMunkakepesseg(ref szochoKedvezmeny, szDB.SzocHoAdoAlap);
+            // KIVA szerint adózó cégnél szochó helyett KIVA van, így a kedvezmény is a KIVA-é.
             if (KIVASzerintAdozik())
             {
                 decimal? kivaKedvezmeny = null;
                 KIVA_MegvaltozottMunkakepesseg(ref kivaKedvezmeny, szDB.SzocHoAdoAlap);
+            }
+            else
+            {
+                decimal szochoKedvezmeny = 0;
+                SzocHoKedv_MegvaltozottMunkakepesseg(ref szochoKedvezmeny, szDB.SzocHoAdoAlap);
             }
             decimal? szakkepzesiAlap, szakkepzesiKedvezmeny;
             SzakkepzesiHozzajarulas(out szakkepzesiAlap, out szakkepzesiKedvezmeny, szDB.SzocHoAdoAlap, szDB.SzocHoAdoAlap);

@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Ber.Tests
+{
+    /// <summary>A Számfejtés menüpont útja: FoForm.Szamfejtes() a minta márciusára.</summary>
+    public class SzamfejtesFutasTests
+    {
+        private static int Futtat(FoForm f)
+        {
+            Program.foForm = f;
+            return f.Szamfejtes();
+        }
+
+        [Fact]
+        public void Szamfejtes_BerJarulekTavollet_EsAFajlbaMenti()
+        {
+            string fajl = Minta.Betolt();
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(2, Futtat(f));   // a vállalkozó saját jogviszonyát nem számfejti
+                Assert.Empty(f.Hibak);
+            }
+            // Nagy Éva: 22 munkanap, szabadság 8–10. (3 nap), betegszabadság 22–23. (2 nap);
+            // napi távolléti díj 300000/22 + 8 * 90000/944 = 14399.0755.
+            SZAMFEJT nagy = Minta.Marciusi("Nagy");
+            Assert.Equal(43197m, nagy.SZTAVOL.Single(t => t.TAVOKAZ == 17).Osszeg);   // 3 nap
+            Assert.Equal(20159m, nagy.BetegSzabEllatasDija);                           // 2 nap * 70%
+            Assert.Equal(231818m, nagy.AlapBer);                                       // 17 ledolgozott nap
+            Assert.Equal(290015m, nagy.OsszesBer);                                     // + szabadság + 15000 pótlék
+            Assert.Equal(310174m, nagy.TbJarulekAlap);                                 // + betegszabadság
+            Assert.Equal(57382m, nagy.TbJarulekOsszeg);                                // 18,5%
+            Assert.Equal(0m, nagy.CegetTerheloTbJarulekAlap);
+
+            // Szabó Péter: 1500 Ft/óra, 22 munkanapból 29–31. fizetés nélküli: 19 nap * 8 óra.
+            SZAMFEJT szabo = Minta.Marciusi("Szabó");
+            Assert.Equal(3m, szabo.NemFizTavolletNapokSzama);
+            Assert.Equal(152m, szabo.LedolgozottOrakSzama);
+            Assert.Equal(228000m, szabo.OsszesBer);
+            Assert.Equal(228000m, szabo.TbJarulekAlap);
+            Assert.Equal(42180m, szabo.TbJarulekOsszeg);
+
+            Adatbazis.DB.Betolt(fajl);
+            Assert.Equal(290015m, Minta.Marciusi("Nagy").OsszesBer);
+            Assert.Equal(57382m, Minta.Marciusi("Nagy").TbJarulekOsszeg);
+        }
+
+        [Fact]
+        public void Szamfejtes_CegesNaptarNelkul_HibaANevvel_ATobbiLefut()
+        {
+            Minta.Betolt();
+            Minta.Szemely("Szabó").VALLAL = new VALLAL { NAPTAR = new List<NAPTAR>() };
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(1, Futtat(f));
+                Assert.Equal(new[] { "Szabó Péter: Nincs céges naptár!" }, f.Hibak);
+            }
+            Assert.Equal(290015m, Minta.Marciusi("Nagy").OsszesBer);
+        }
+
+        [Fact]
+        public void Szamfejtes_AlacsonyAlap_MinimumJarulekAlapraEmelve_AKulonbozetCegetTerheli()
+        {
+            Minta.Betolt();
+            Minta.Szemely("Szabó").JOGVISZONY.Single().BERHIST.Single().ORABER = 100;
+            Minta.Marciusi("Szabó").OraBer = 100;
+            // Szakmunkástanulóra (a 08-as bevallás szerint) nem vonatkozik a minimum.
+            SZAMFEJT tanulo = Minta.Marciusi("Nagy");
+            tanulo.FOGJEL = "3";
+            tanulo.SZBERPOT.Clear();
+            Minta.Szemely("Nagy").JOGVISZONY.Single().BERHIST.Single().HAVIBER = 30000;
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(2, Futtat(f));
+            }
+            SZAMFEJT szabo = Minta.Marciusi("Szabó");
+            Assert.Equal(15200m, szabo.OsszesBer);                      // 152 óra * 100
+            Assert.Equal(48300m, szabo.TbJarulekAlap);                  // a minimum (a 10-es kód nem arányosít)
+            Assert.Equal(33100m, szabo.CegetTerheloTbJarulekAlap);      // 48300 - 15200
+            Assert.Equal(8936m, szabo.TbJarulekOsszeg);                 // 48300 * 18,5%
+            Assert.Equal(6124m, szabo.CegetTerheloTbJarulekOsszeg);     // 33100 * 18,5%
+            Assert.InRange(tanulo.TbJarulekAlap, 1m, 48299m);
+            Assert.Equal(0m, tanulo.CegetTerheloTbJarulekAlap);
+        }
+
+        [Fact]
+        public void Szamfejtes_MegvaltozottMunkakepesseg_KIVASCegnelKIVAKedvezmeny_MasholSzocho()
+        {
+            Minta.Betolt();
+            SZAMFEJT kivas = Minta.Marciusi("Nagy");
+            SZAMFEJT szochos = Minta.Marciusi("Szabó");
+            foreach (SZAMFEJT sz in new[] { kivas, szochos })
+            {
+                sz.MegvaltozottMunkakepesseg = true;
+                sz.SzocHoAdoAlap = 400000;
+            }
+            kivas.VallalatAdofizetesModja = 5;
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(2, Futtat(f));
+            }
+            Assert.Equal(35420m, kivas.KIVAMegvaltozottMunkakepessegKedvOsszeg);   // 322000 * 11%
+            Assert.Null(kivas.MegvaltozottMunkakepessegKedvOsszeg);
+            Assert.Equal(49910m, szochos.MegvaltozottMunkakepessegKedvOsszeg);     // 322000 * 15,5%
+            Assert.Equal(322000m, szochos.SzochoKedv000SzazAlap);
+            Assert.Null(szochos.KIVAMegvaltozottMunkakepessegKedvOsszeg);
+        }
+    }
+}
