@@ -311,9 +311,13 @@ namespace Ber
             return SzocHoAdoAlap * 1.5M / 100;
         }
 
-        protected bool SzakkepzesiHozzajarulas_TartosAllaskeresoKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
+        /// <summary>
+        /// A szakképzési hozzájárulás kedvezménye, ha a rekordon az adott kedvezmény érvényesül: a legfeljebb
+        /// 322000 Ft-os alap 1,5%-a, mint a SzakkepzesiHozzajarulas_MegvaltozottMunkakepesseg-ben.
+        /// </summary>
+        private bool SzakkepzesiKedvezmeny(decimal? kedvezmenyOsszeg, ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.TartosAllaskeresoKedvOsszeg == null)
+            if (kedvezmenyOsszeg == null)
             {
                 return false;
             }
@@ -321,90 +325,46 @@ namespace Ber
             Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
             szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
             return true;
+        }
+
+        protected bool SzakkepzesiHozzajarulas_TartosAllaskeresoKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
+        {
+            return SzakkepzesiKedvezmeny(szDB.TartosAllaskeresoKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_GyedetKovetoKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.GyedetKovetoKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.GyedetKovetoKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_GyedetKoveto3GYKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.GyedetKoveto3GYKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.GyedetKoveto3GYKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_SzabadValZonaKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.SzabadValZonaKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.SzabadValZonaKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_KutatokUtaniKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.KutatokUtaniKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.KutatokUtaniKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_VedettKoryKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.VedettKoruKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.VedettKoruKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_MunkaeroPiacraKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.MunkaeroPiacraKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.MunkaeroPiacraKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
         protected bool SzakkepzesiHozzajarulas_MunkaeroPiacra3GyerKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
-            if (szDB.MunkaeroPiacra3GyerKedvOsszeg == null)
-            {
-                return false;
-            }
-            decimal maxAlap = 322000;
-            Kedvezmeny = Math.Min(maxAlap, BruttoAlap) * 1.5M / 100;
-            szDB.SzakkepzesiJarulekKedvAlap = Math.Min(BruttoAlap, maxAlap).Kerekit();
-            return true;
+            return SzakkepzesiKedvezmeny(szDB.MunkaeroPiacra3GyerKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
     }
 }

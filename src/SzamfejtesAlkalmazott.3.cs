@@ -92,9 +92,7 @@ namespace Ber
         /// </summary>
         public void Szamfejt()
         {
-            // Naptárak és napok
-            NaptarFrissit(SzamfejtesNaptar.FizetettTavollet, -1);
-            NaptarFrissit(SzamfejtesNaptar.NemFizetettTavollet, -1);
+            // Napok (a naptárakat a konstruktor építi fel)
             MunkaEsUnnepnapokCegesNaptarbol();
             MunkaEsUnnepnapokSzemelyesNaptarbol();
             szDB.NemFizTavolletNapokSzama = NemFizetettTavolletNapokSzama();
