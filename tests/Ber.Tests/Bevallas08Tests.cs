@@ -158,5 +158,21 @@ namespace Ber.Tests
                 Assert.Equal(new[] { "A dolgozók halmaza több céghez tartozik!" }, f.Hibak);
             }
         }
+
+        [Fact]
+        public void KetHonapotAtfogoIdoszak_NemKeszulBevallas()
+        {
+            using (FoForm f = Szamfejtve())
+            {
+                // A főablak mindig egy hónapot ad; a 08-as nyomtatvány osztálya belső, ezért reflexióval készül.
+                System.Type tipus = typeof(FoForm).Assembly.GetType("Ber.Nyomtatvany08");
+                var ny = (NyomtatvanyAlap)System.Activator.CreateInstance(tipus, f.KijeloltSzemelyek, new System.DateTime(2021, 3, 1),
+                    new System.DateTime(2021, 4, 30), NyomtatvanyAlap.BevallasTipus.eredeti, "", false, false,
+                    MgOStermelokAtvetele.AtvetelTipus.DOS, null);
+                Assert.Equal(1, ny.Letrehoz());
+                Assert.Equal(new[] { "Az időszak határainak egy hónapon belül kell lenniük!" }, ny.hibaLista);
+                Assert.Empty(ny.nyomtatvanyLista);
+            }
+        }
     }
 }
