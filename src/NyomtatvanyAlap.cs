@@ -93,7 +93,7 @@ namespace Ber
 
             if (!ellenoriz || ny.nyomtatvanyinformacio == null)
                 return;
-            string kie = szemely != null ? ((szemely.VEZNEV ?? "") + " " + (szemely.UTONEV ?? "")).Trim() + ": " : "";
+            string kie = szemely != null ? Segedeszkoz.TeljesNev(szemely, Segedeszkoz.NevTipus.Mostani) + ": " : "";
             adozo a = ny.nyomtatvanyinformacio.adozo;
             if (a == null || (string.IsNullOrEmpty(a.nev) && string.IsNullOrEmpty(a.adoszam) && string.IsNullOrEmpty(a.adoazonosito)))
                 hibaLista.Add(kie + "Az adózó következő 3 paramétere közül legalább egyet meg kell adni: Név,adószám,adóazonosító!");
