@@ -26,12 +26,6 @@ namespace Ber
             get { return szemelyLista.CheckedItems.Cast<SzemelyElem>().Select(e => e.Szemely).ToList(); }
         }
 
-        /// <summary>A választott hónap első napja.</summary>
-        public DateTime HonapEleje
-        {
-            get { return new DateTime(Globalis.SzamfejtesiEvInt, (int)honapValaszto.Value, 1); }
-        }
-
         public FoForm()
         {
             Text = "Bérszámfejtés - " + Adatbazis.DB.vallalat.VNEV + " (" + Globalis.SzamfejtesiEvInt + ")";
@@ -71,12 +65,6 @@ namespace Ber
 
         /// <summary>A legutóbbi feladat hibaüzenetei.</summary>
         public List<string> Hibak { get; private set; } = new List<string>();
-
-        /// <summary>A választott hónap utolsó napja.</summary>
-        public DateTime HonapVege
-        {
-            get { return HonapEleje.AddMonths(1).AddDays(-1); }
-        }
 
         /// <summary>A feladatok menüpontjai.</summary>
         private void MenuPontok(ToolStripMenuItem feladatok)
@@ -125,15 +113,17 @@ namespace Ber
         /// <summary>A kijelölt személyek 08 bevallása a választott hónapra; visszaadja a kiírt XML útvonalát, vagy null-t.</summary>
         public string Bevallas08(NyomtatvanyAlap.BevallasTipus tipus, string hibasVonalkod, bool tJeloles, bool mgOstermelokAtvetele)
         {
+            int honap = (int)honapValaszto.Value;
             List<SZEMELY> osszes = szemelyLista.Items.Cast<SzemelyElem>().Select(e => e.Szemely).ToList();
-            return NyomtatvanyKeszites(new Nyomtatvany08(KijeloltSzemelyek, HonapEleje, HonapVege, tipus, hibasVonalkod, tJeloles,
+            return NyomtatvanyKeszites(new Nyomtatvany08(KijeloltSzemelyek, Segedeszkoz.HonapEleje(honap), Segedeszkoz.HonapVege(honap), tipus, hibasVonalkod, tJeloles,
                 mgOstermelokAtvetele, MgOStermelokAtvetele.AtvetelTipus.DOS, osszes), "08");
         }
 
         /// <summary>Az egyéni vállalkozó 58 bevallása a választott hónapra; visszaadja a kiírt XML útvonalát, vagy null-t.</summary>
         public string Bevallas58(NyomtatvanyAlap.BevallasTipus tipus, string hibasVonalkod, bool szakkepzesiHozzajarulasKotelezettsegNincs)
         {
-            return NyomtatvanyKeszites(new Nyomtatvany58(HonapEleje, HonapVege, tipus, szakkepzesiHozzajarulasKotelezettsegNincs, hibasVonalkod), "58");
+            int honap = (int)honapValaszto.Value;
+            return NyomtatvanyKeszites(new Nyomtatvany58(Segedeszkoz.HonapEleje(honap), Segedeszkoz.HonapVege(honap), tipus, szakkepzesiHozzajarulasKotelezettsegNincs, hibasVonalkod), "58");
         }
 
         /// <summary>Létrehozza a nyomtatványt, és ha készült, az adatfájl mellé írja (pl. 2108_03.xml).</summary>
@@ -147,7 +137,7 @@ namespace Ber
                 return null;
             }
             string fajl = Path.Combine(Path.GetDirectoryName(Adatbazis.DB.FajlNev),
-                Segedeszkoz.SzamfDatumEv + azonosito + "_" + HonapEleje.Month.ToString("00") + ".xml");
+                Segedeszkoz.SzamfDatumEv + azonosito + "_" + honapValaszto.Value.ToString("00") + ".xml");
             nyomtatvany.XmlMentes(fajl);
             InfoSav = fajl;
             return fajl;

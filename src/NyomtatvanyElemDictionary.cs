@@ -17,18 +17,11 @@ namespace Ber
         private readonly Dictionary<string, NyomtatvanyElem> elemek = new Dictionary<string, NyomtatvanyElem>();
         private readonly List<NyomtatvanyElem> sorrend = new List<NyomtatvanyElem>();
 
+        /// <summary>A nyomtatvány azonosítója (pl. "2108A") és a készítő bevallás: a mezők itt név szerint jönnek létre, egyik sem kell hozzá.</summary>
         public NyomtatvanyElemDictionary(string nyomtatvanyKod, NyomtatvanyAlap nyomtatvany)
         {
-            NyomtatvanyKod = nyomtatvanyKod;
-            Nyomtatvany = nyomtatvany;
             JogviszonySorszam = 1;
         }
-
-        /// <summary>A nyomtatvány azonosítója (pl. "2108A").</summary>
-        public string NyomtatvanyKod { get; private set; }
-
-        /// <summary>A nyomtatványt készítő bevallás.</summary>
-        public NyomtatvanyAlap Nyomtatvany { get; private set; }
 
         /// <summary>Az egyparaméteres indexelő által használt lapszám.</summary>
         public int JogviszonySorszam { get; set; }

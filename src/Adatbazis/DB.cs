@@ -105,8 +105,8 @@ namespace Adatbazis
         {
             if (tolHonap == 0) tolHonap = (short)Globalis.AktualisHonapInt;
             if (igHonap == 0) igHonap = (short)Globalis.AktualisHonapInt;
-            DateTime tol = new DateTime(Globalis.SzamfejtesiEvInt, tolHonap, 1);
-            DateTime ig = new DateTime(Globalis.SzamfejtesiEvInt, igHonap, 1).AddMonths(1).AddDays(-1);
+            DateTime tol = Segedeszkoz.HonapEleje(tolHonap);
+            DateTime ig = Segedeszkoz.HonapVege(igHonap);
             List<string> jellegek = Szamfejtes.JellegekTipusbol(tipus);
             return vallalat.SZEMELY.SelectMany(s => s.JOGVISZONY)
                 .Where(j => jellegek == null || jellegek.Contains(j.FoglalkozasJellege))
