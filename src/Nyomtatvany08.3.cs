@@ -1,8 +1,6 @@
 namespace Ber
 {
     using Ber.CustomControls;
-    using Ber.Enums;
-    using Ber.Interfaces;
     using ClassExtensions;
     using System;
     using System.Collections.Generic;

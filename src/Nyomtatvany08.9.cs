@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Adatbazis.Adatszolgaltatas;
-using BerAllLib.Helpers;
 using ClassExtensions;
 using System.ComponentModel.Design;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ClassExtensions;
-using NyomtatoEszkoz;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Drawing.Printing;

@@ -1,5 +1,4 @@
 using ClassExtensions;
-using Szakasz182UtanLevonandoAdo;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 namespace Ber
 {
     using Adatbazis;
-    using Adatbazis.Interfaces;
     using ClassExtensions;
     using System;
     using System.Linq;
