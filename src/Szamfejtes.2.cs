@@ -255,7 +255,7 @@ namespace Ber
 
         protected virtual decimal TbJarulekAlap(decimal minimumAlap = 0, bool hasznalKulfoldiJarulekalapot = true)
         {
-            decimal alap = OsszesBer() + szDB.BetegSzabEllatasDija + szDB.BetegszabadsagKorrekcioPenz + szDB.NemRendszeresJovedelemDijaTbJarKoteles + szDB.EgyebJuttatasokDijaAdoAlapEgyeniJarulekKoteles + szDB.TbJarulekAlapFelszDij - szDB.EKHOsJovedelem;
+            decimal alap = BerJovedelem();
 
             // A manual foreign base takes precedence over the calculated one. The original base is
             // stored first so that it can still be shown.

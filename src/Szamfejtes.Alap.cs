@@ -186,6 +186,14 @@ namespace Ber
         }
 
         /// <summary>
+        /// A hónap bérjövedelme: a TB járulékalap a minimum és a jogállás szerinti kizárások előtt.
+        /// </summary>
+        protected decimal BerJovedelem()
+        {
+            return OsszesBer() + szDB.BetegSzabEllatasDija + szDB.BetegszabadsagKorrekcioPenz + szDB.NemRendszeresJovedelemDijaTbJarKoteles + szDB.EgyebJuttatasokDijaAdoAlapEgyeniJarulekKoteles + szDB.TbJarulekAlapFelszDij - szDB.EKHOsJovedelem;
+        }
+
+        /// <summary>
         /// A nyugdíjjárulék-köteles TB ellátások összege.
         /// </summary>
         protected decimal TBEllatasokNyugdijJarulekAlap()

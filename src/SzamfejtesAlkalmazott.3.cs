@@ -138,21 +138,28 @@ namespace Ber
                 szDB.NyugdijjJarulekOsszeg = NyugdijjarulekUjTbj(szDB.NyugdijJarulekAlap).Kerekit();
             }
 
-            // Személyi jövedelemadó
+            // Személyi jövedelemadó: a hónap bérjövedelméből, a családi és az első házasok kedvezményével csökkentve
+            szDB.OsszevontAdoAlap = BerJovedelem().Kerekit();
+            szDB.SZJAAlap = (szDB.OsszevontAdoAlap - szDB.EltartottKedvezmenyErteke - szDB.HazasKedvezmenyErteke).HaNegativLegyenNulla();
             szDB.SZJAMerteke = SZJA(szDB.SZJAAlap).Kerekit();
+
+            // Szociális hozzájárulási adó a bérjövedelemből; nincs, ahol KIVA áll a helyén, ahol külföldi mentesség van,
+            // és ahol a szakképzési hozzájárulás alapja is nulla.
+            bool nincsSzocho = KIVASzerintAdozik() || KulfoldiSZOCHOMentes() || szDB.NincsSzochoEsEgyeniJarulek == true
+                || NyugdijasAlkalmazott || szDB.FejlesztoFoglalkoztatas == true || szDB.NyugdijasSzovetkezetTag == true;
+            szDB.SzocHoAdoAlap = nincsSzocho ? 0 : szDB.OsszevontAdoAlap;
 
             // Kedvezmények és szakképzési hozzájárulás
             // KIVA szerint adózó cégnél szochó helyett KIVA van, így a kedvezmény is a KIVA-é.
+            decimal szochoKedvezmeny = 0;
             if (KIVASzerintAdozik())
             {
                 decimal? kivaKedvezmeny = null;
-                KIVA_MegvaltozottMunkakepesseg(ref kivaKedvezmeny, szDB.SzocHoAdoAlap);
+                KIVA_MegvaltozottMunkakepesseg(ref kivaKedvezmeny, szDB.OsszevontAdoAlap);
             }
             else
-            {
-                decimal szochoKedvezmeny = 0;
                 SzocHoKedv_MegvaltozottMunkakepesseg(ref szochoKedvezmeny, szDB.SzocHoAdoAlap);
-            }
+            szDB.SzocHoOsszeg = (szDB.SzocHoAdoAlap * Allando.SzocialHozzajarulasiAdoSzazalekH(honap) / 100 - szochoKedvezmeny).Kerekit();
             decimal? szakkepzesiAlap, szakkepzesiKedvezmeny;
             SzakkepzesiHozzajarulas(out szakkepzesiAlap, out szakkepzesiKedvezmeny, szDB.SzocHoAdoAlap, szDB.SzocHoAdoAlap);
 

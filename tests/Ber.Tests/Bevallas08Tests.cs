@@ -68,12 +68,16 @@ namespace Ber.Tests
                 SZAMFEJT[] rekordok = alkalmazottak.Select(Minta.Marciusi).ToArray();
 
                 // 08A összesen = a 08M sorok összege = a rekordok összege (a tulajdonos rekordja nélkül).
-                Assert.Equal(77400, Szam(a, "osszevont_levont_adoeloleg"));
+                Assert.Equal(70726, Szam(a, "osszevont_levont_adoeloleg"));
                 Assert.Equal(m.Sum(l => Szam(l, "tenyleges_levont_adoeloleg")), Szam(a, "osszevont_levont_adoeloleg"));
                 Assert.Equal(rekordok.Sum(sz => sz.SZJAMerteke), Szam(a, "osszevont_levont_adoeloleg"));
                 Assert.Equal(99562, Szam(a, "tbj_biztositott_osszeg_osszesen"));
                 Assert.Equal(m.Sum(l => Szam(l, "tbjarulek_osszege_0902")), Szam(a, "tbj_biztositott_osszeg_osszesen"));
                 Assert.Equal(100, Szam(a, "tbj_biztositott_osszesen_ezer"));
+                Assert.Equal(83417, Szam(a, "szocho_ado_osseg_osszesen"));                 // 48077 + 35340
+                Assert.Equal(m.Sum(l => Szam(l, "szocho_osszeg")), Szam(a, "szocho_ado_osseg_osszesen"));
+                Assert.Equal(538, Szam(a, "szakkepzesi_hozz_alap_ezer_osszes"));          // a szocho alapok ezrei
+                Assert.Equal(8, Szam(a, "szakkepzesi_hozz_ezer_osszes"));                 // 1,5%
 
                 // 09 lap: a járulékalap és a járulék a számfejtés szerint, a nem nyugdíjas mezőkben.
                 foreach (string nev in alkalmazottak)
@@ -84,6 +88,7 @@ namespace Ber.Tests
                     Assert.Equal("20210331", Mezo(l, "biztositas_ig_fejlec_0902"));
                     Assert.Equal("0", Mezo(l, "nyugdijkod_0902"));
                     Assert.Equal(sz.TbJarulekAlap, Szam(l, "tbj_alap_0902"));
+                    Assert.Equal(sz.OsszevontAdoAlap, Szam(l, "osszevont_adoalap_berjovedelem"));
                     Assert.Equal(sz.TbJarulekOsszeg, Szam(l, "tbjarulek_osszege_0902"));
                     Assert.Equal(sz.TbJarulekOsszeg, Szam(l, "tbj_befiz_osszeg_0902"));
                     Assert.Null(Mezo(l, "nyugellatmanyban_reszes_tb_jar_alap_0902"));

@@ -32,6 +32,11 @@ namespace Ber.Tests
             Assert.Equal(310174m, nagy.TbJarulekAlap);                                 // + betegszabadság
             Assert.Equal(57382m, nagy.TbJarulekOsszeg);                                // 18,5%
             Assert.Equal(0m, nagy.CegetTerheloTbJarulekAlap);
+            Assert.Equal(310174m, nagy.OsszevontAdoAlap);                              // a bérjövedelem
+            Assert.Equal(243504m, nagy.SZJAAlap);                                      // - 66670 családi kedvezmény
+            Assert.Equal(36526m, nagy.SZJAMerteke);                                    // 15%
+            Assert.Equal(310174m, nagy.SzocHoAdoAlap);
+            Assert.Equal(48077m, nagy.SzocHoOsszeg);                                   // 15,5%
 
             // Szabó Péter: 1500 Ft/óra, 22 munkanapból 29–31. fizetés nélküli: 19 nap * 8 óra.
             SZAMFEJT szabo = Minta.Marciusi("Szabó");
@@ -93,7 +98,7 @@ namespace Ber.Tests
             foreach (SZAMFEJT sz in new[] { kivas, szochos })
             {
                 sz.MegvaltozottMunkakepesseg = true;
-                sz.SzocHoAdoAlap = 400000;
+                sz.NemRendszeresJovedelemDijaTbJarKoteles = 400000;   // a bérjövedelem így 322000 fölött van
             }
             kivas.VallalatAdofizetesModja = 5;
             using (FoForm f = new FoForm())
@@ -105,6 +110,25 @@ namespace Ber.Tests
             Assert.Equal(49910m, szochos.MegvaltozottMunkakepessegKedvOsszeg);     // 322000 * 15,5%
             Assert.Equal(322000m, szochos.SzochoKedv000SzazAlap);
             Assert.Null(szochos.KIVAMegvaltozottMunkakepessegKedvOsszeg);
+            Assert.Equal(0m, kivas.SzocHoAdoAlap);                                   // KIVA áll a helyén
+            Assert.Equal(47430m, szochos.SzocHoOsszeg);                             // 628000 * 15,5% - 49910
+        }
+
+        [Fact]
+        public void Szamfejtes_NyugdijasAlkalmazott_SzjaVanSzochoNincs()
+        {
+            Minta.Betolt();
+            SZAMFEJT nyugdijas = Minta.Marciusi("Szabó");
+            nyugdijas.FOGMOD = "3";   // nyugdíjas foglalkoztatási mód
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(2, Futtat(f));
+            }
+            Assert.Equal(228000m, nyugdijas.OsszevontAdoAlap);
+            Assert.Equal(34200m, nyugdijas.SZJAMerteke);
+            Assert.Equal(0m, nyugdijas.SzocHoAdoAlap);
+            Assert.Equal(0m, nyugdijas.SzocHoOsszeg);
+            Assert.Equal(48077m, Minta.Marciusi("Nagy").SzocHoOsszeg);
         }
     }
 }
