@@ -462,8 +462,8 @@ namespace Ber
             decimal mOra = 0;
             decimal mOsszeg = 0;
             // Only working days and holidays inside TOL..IG add days, hours and pay; TOL and IG
-            // are 1-based days of the payroll month.
-            for (int i = tavollet.TOL ?? 0; i <= tavollet.IG; i++)
+            // are 1-based days of the payroll month, and a missing TOL starts at the 1st.
+            for (int i = tavollet.TOL ?? 1; i <= tavollet.IG; i++)
             {
                 if (NaptipusNaptar.Napok[i - 1] == "M" || NaptipusNaptar.Napok[i - 1] == "U")
                 {

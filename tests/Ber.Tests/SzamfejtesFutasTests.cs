@@ -115,6 +115,22 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void Szamfejtes_FizetettTavolletKezdonapNelkul_AHonapElejetolSzamol()
+        {
+            Minta.Betolt();
+            SZTAVOL szabadsag = Minta.Marciusi("Nagy").SZTAVOL.Single(t => t.TAVOKAZ == 17);
+            szabadsag.TOL = null;
+            szabadsag.IG = 3;
+            using (FoForm f = new FoForm())
+            {
+                Assert.Equal(2, Futtat(f));
+                Assert.Empty(f.Hibak);
+            }
+            Assert.Equal(3m, szabadsag.NapokSzama);      // 1–3.
+            Assert.Equal(43197m, szabadsag.Osszeg);
+        }
+
+        [Fact]
         public void Szamfejtes_NyugdijasAlkalmazott_SzjaVanSzochoNincs()
         {
             Minta.Betolt();
