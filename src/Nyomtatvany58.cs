@@ -29,7 +29,7 @@ namespace Ber
             vallalat = Adatbazis.DB.vallalat;
             // When the company was founded or closed inside the requested range, the period starts
             // or ends on that day instead of the requested bound.
-            if(vallalat.ALAKUL.In(tol,ig)) 
+            if((vallalat?.ALAKUL).In(tol,ig)) 
             {
                 KezdoDatum = vallalat.ALAKUL.Value;
             } 
@@ -37,7 +37,7 @@ namespace Ber
             {
                 KezdoDatum = tol;
             }
-            if(vallalat.CEGVEGE.In(tol,ig)) 
+            if((vallalat?.CEGVEGE).In(tol,ig)) 
             {
                 VegDatum = vallalat.CEGVEGE.Value;
             } 
@@ -143,7 +143,7 @@ namespace Ber
                     // forward below.
                     if (i.DATUMTOL <= KezdoDatum) 
                     { 
-                        if (i.DATUMIG >= VegDatum) 
+                        if ((i.DATUMIG ?? Segedeszkoz.TavoliJovo) >= VegDatum) 
                         {
                             hibaLista.Add("Az egyéni vállalkozás szüneteltetése alatt nem kell 58-as bevallást benyújtania!");
                             return hibaLista.Count();
@@ -984,10 +984,10 @@ namespace Ber
                 // ha van SZTAVOL akkor ez a lap lesz kiírva
                 UresnekNemKellenniKell = true;
                 vallalkozas["biztszun_kod_" + (i + 1).ToString("D2")].Value = SZTAVOLok[i].TAVOK.JOGSZABALY;
-                // A missing day becomes the 1st of the payroll month, for both the start and the
-                // end.
+                // A missing start day becomes the 1st of the payroll month, a missing end day its
+                // last day.
                 vallalkozas["biztszun_tol_" + (i + 1).ToString("D2")].Value = datumforma(new DateTime(Globalis.SzamfejtesiEvInt, SZTAVOLok[i].SZAMFEJT.IDOSZAK, SZTAVOLok[i].TOL ?? 1), false);
-                vallalkozas["biztszun_ig_" + (i + 1).ToString("D2")].Value = datumforma(new DateTime(Globalis.SzamfejtesiEvInt, SZTAVOLok[i].SZAMFEJT.IDOSZAK, SZTAVOLok[i].IG ?? 1), false);
+                vallalkozas["biztszun_ig_" + (i + 1).ToString("D2")].Value = datumforma(new DateTime(Globalis.SzamfejtesiEvInt, SZTAVOLok[i].SZAMFEJT.IDOSZAK, SZTAVOLok[i].IG ?? DateTime.DaysInMonth(Globalis.SzamfejtesiEvInt, SZTAVOLok[i].SZAMFEJT.IDOSZAK)), false);
             }
 
             // Each benefit range is reported only when it overlaps the clipped period; an open end

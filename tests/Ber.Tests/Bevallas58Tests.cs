@@ -86,6 +86,18 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void IdoszakElottKezdodoVegNelkuliSzuneteltetes_NemKeszulBevallas()
+        {
+            Minta.Betolt();
+            Vallalkozo().HuzamosTavollet.Add(new HuzamosTavollet { TAVOKAZ = 1000, DATUMTOL = new DateTime(2021, 2, 1) });
+            using (FoForm f = new FoForm())
+            {
+                Assert.Null(Bevallas(f, 3));
+                Assert.Equal(new[] { "Az egyéni vállalkozás szüneteltetése alatt nem kell 58-as bevallást benyújtania!" }, f.Hibak);
+            }
+        }
+
+        [Fact]
         public void NyugdijasVallalkozo_NemKeszulBevallas()
         {
             Minta.Betolt();
