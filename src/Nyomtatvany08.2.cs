@@ -72,7 +72,7 @@ namespace Ber
             ny.nyomtatvanyinformacio.idoszak = new idoszak();
             ny.nyomtatvanyinformacio.idoszak.tol = datumforma(KezdoDatum, false);
             ny.nyomtatvanyinformacio.idoszak.ig = datumforma(VegDatum, false);
-            if ((ny.nyomtatvanyinformacio.adozo.nev == "" && ny.nyomtatvanyinformacio.adozo.adoszam == "" && ny.nyomtatvanyinformacio.adozo.adoazonosito == "") & KellHiba)
+            if ((ny.nyomtatvanyinformacio.adozo.nev == "" && ny.nyomtatvanyinformacio.adozo.adoszam == "" && ny.nyomtatvanyinformacio.adozo.adoazonosito.NullOrEmpty()) & KellHiba)
                 hibaLista.Add("Az adózó következő 3 paramétere közül legalább egyet meg kell adni: Név,adószám,adóazonosító!");
         }
 
@@ -107,7 +107,7 @@ namespace Ber
             ny.nyomtatvanyinformacio.idoszak = new idoszak();
             ny.nyomtatvanyinformacio.idoszak.tol = datumforma(KezdoDatum, false);
             ny.nyomtatvanyinformacio.idoszak.ig = datumforma(VegDatum, false);
-            if ((ny.nyomtatvanyinformacio.adozo.nev == "" && ny.nyomtatvanyinformacio.adozo.adoszam == "" && ny.nyomtatvanyinformacio.adozo.adoazonosito == "") & KellHiba)
+            if ((ny.nyomtatvanyinformacio.adozo.nev == "" && ny.nyomtatvanyinformacio.adozo.adoszam == "" && ny.nyomtatvanyinformacio.adozo.adoazonosito.NullOrEmpty()) & KellHiba)
                 hibaLista.Add("Az adózó következő 3 paramétere közül legalább egyet meg kell adni: Név,adószám,adóazonosító!");
         }
     }

@@ -18,9 +18,7 @@ namespace Ber
                 return hibaLista.Count;
             }
 
-            // Only the months are compared, so two dates with the same month in different years
-            // still pass.
-            if (KezdoDatum.Month != VegDatum.Month) {
+            if (KezdoDatum.Month != VegDatum.Month || KezdoDatum.Year != VegDatum.Year) {
                 hibaLista.Add("Az időszak határainak egy hónapon belül kell lenniük!");
                 return hibaLista.Count;
             }

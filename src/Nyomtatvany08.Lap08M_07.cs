@@ -14,10 +14,11 @@ namespace Ber
         private void Lap08M_07(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // Type 6 simplified employment only gets this sheet when farm producer data is being
-            // taken over and this tax number is in the taken-over list.
+            // taken over and this tax number is in the taken-over list, or an earlier record of
+            // the person has already taken its entry.
             if(sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
             {
-                if(!MgOstermelokAtvetele || AtvettMgOstermelok.Where(o=>o.Adoazonosito == sz.Adoazonosito).Count() == 0)
+                if(!MgOstermelokAtvetele || (AtvettMgOstermelok.Where(o=>o.Adoazonosito == sz.Adoazonosito).Count() == 0 && !AtvettMgAdoazonositok.Contains(sz.Adoazonosito)))
                 {
                     return;
                 }
@@ -165,8 +166,8 @@ namespace Ber
             //== 800-as ablak MgOstermelokAtvetele ==============================================
             if(MgOstermelokAtvetele)
             {
-                // Both checks at the top of the method have already passed when a type 6 record
-                // reaches this point, so it always finds an entry.
+                // A type 6 record that reaches this point finds an entry unless an earlier record
+                // of the person has already taken it.
                 var AtvettMg = AtvettMgOstermelok.Where(o=>o.Adoazonosito== sz.Adoazonosito);
                 if(AtvettMg.Count()>0)
                 {
@@ -183,6 +184,7 @@ namespace Ber
                     // its amount again. Only the first match is removed, so a duplicate entry for
                     // that tax number is added on the next call.
                     AtvettMgOstermelok.Remove(AtvettMg.First());
+                    AtvettMgAdoazonositok.Add(sz.Adoazonosito);
                 }
             }
             //== 800-as ablak MgOstermelokAtvetele ==============================================

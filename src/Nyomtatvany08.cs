@@ -14,6 +14,7 @@ namespace Ber
         SZEMELY aktualisSzemely;
 
         private List<MgOStermelokAtvetele.Ostermelo> AtvettMgOstermelok;
+        private List<string> AtvettMgAdoazonositok = new List<string>();
         private bool TobbMunkaidoHonapbanVagyNullasFelmIdo;
         private DateTime KezdoDatum;
         private DateTime VegDatum;
@@ -438,7 +439,7 @@ namespace Ber
                     szem["ellatas_cskedv_osszes_alapja"].ValueD = AranytSzamol(cskedvOsszeg,arany,utolso,jogviszonySzama);
                     szem["ellatas_cskedv_osszes_osszege"].ValueD = AranytSzamol((cskedvOsszeg * 0.15m).Kerekit(),arany,utolso,jogviszonySzama);
                     szem["ellatas_cskedv_nyugjar_osszeg"].ValueD_Ures = AranytSzamol(sz.CsaladiKedvNyugdijjarOsszeg,arany,utolso,jogviszonySzama);
-                    ceges["csaladi_jarkedv_nyugdij_osszeg_osszesen"].ValueD_Ures += szem["ellatas_cskedv_osszes_osszege"].ValueD;
+                    ceges["csaladi_jarkedv_nyugdij_osszeg_osszesen"].ValueD_Ures += szem["ellatas_cskedv_nyugjar_osszeg"].ValueD;
                 }
                 else
                 {

@@ -98,6 +98,44 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void MunkaeroPiacraKerelem_KetDolgozo_Egy0103Lapon()
+        {
+            using (FoForm f = Szamfejtve())
+            {
+                foreach (string nev in new[] { "Nagy", "Szabó" })
+                {
+                    JOGVISZONY j = Minta.Szemely(nev).JOGVISZONY.Single();
+                    j.MunkaeroPiacraAdokedvKerelem = true;
+                    j.MunkaeroPiacraGyerKedvKerelemDatum = new System.DateTime(2021, 3, 5);
+                }
+                XElement a = Nyomtatvanyok(f.Bevallas08(NyomtatvanyAlap.BevallasTipus.eredeti, "", false, false), "2108A").Single();
+                Assert.Equal("1", Mezo(a, "lapszam_0103"));
+                Assert.Null(Mezo(a, "lapszam_0103#2"));
+                Assert.Equal(Minta.Szemely("Nagy").ADOAZON, Mezo(a, "adoazon0103_1"));
+                Assert.Equal(Minta.Szemely("Szabó").ADOAZON, Mezo(a, "adoazon0103_2"));
+            }
+        }
+
+        [Fact]
+        public void NyugdijjarulekKotelesEllatas_CsaladiJarulekkedvezmeny_08ANyugdijOsszesenAFelhasznalt()
+        {
+            using (FoForm f = Szamfejtve())
+            {
+                SZAMFEJT sz = Minta.Marciusi("Nagy");
+                sz.SZTBEL.Add(new SZTBEL { ELLATAS = 100000, NyugdijJarKoteles = true });
+                sz.CsaladiKedvJarulekokbol = true;
+                sz.CsaladiKedvSZJAIgenybeNemVett = 300000;
+                sz.CsaladiKedvNyugdijjarOsszeg = 1000;
+                string fajl = f.Bevallas08(NyomtatvanyAlap.BevallasTipus.eredeti, "", false, false);
+                XElement a = Nyomtatvanyok(fajl, "2108A").Single();
+                XElement m = MLap(Nyomtatvanyok(fajl, "2108M"), "Nagy");
+                Assert.Equal(8474, Szam(m, "ellatas_cskedv_osszes_osszege"));     // (300000 + 66670 - 310174) * 15%
+                Assert.Equal(1000, Szam(m, "ellatas_cskedv_nyugjar_osszeg"));      // ebből a nyugdíjjárulékra felhasznált
+                Assert.Equal(1000, Szam(a, "csaladi_jarkedv_nyugdij_osszeg_osszesen"));
+            }
+        }
+
+        [Fact]
         public void Helyesbites_EgySzemelyre_TJelolessel_EsAnelkul()
         {
             using (FoForm f = Szamfejtve())

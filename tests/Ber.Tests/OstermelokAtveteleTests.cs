@@ -51,6 +51,29 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void Atvetel_EgyszerusitettFoglalkoztatottKetSzamfejtese_MindkettoA07Lapon()
+        {
+            // Szabó Péter egyszerűsített foglalkoztatott (6), márciusi rekordja kétszer szerepel.
+            string fajl = Minta.Betolt();
+            XDocument doc = XDocument.Load(fajl);
+            XElement jogviszony = doc.Descendants("SZEMELY").Single(s => (string)s.Element("VEZNEV") == "Szabó").Element("JOGVISZONY").Element("JOGVISZONY");
+            jogviszony.Element("FoglalkozasJellege").Value = "6";
+            XElement rekord = jogviszony.Element("SZAMFEJT").Element("SZAMFEJT");
+            rekord.Element("FOGJEL").Value = "6";
+            rekord.AddAfterSelf(new XElement(rekord));
+            doc.Save(fajl);
+            Adatbazis.DB.Betolt(fajl);
+            using (FoForm f = new FoForm())
+            {
+                var szabo = Bevallas08MLapok(f).Single(m => m["szemely_adoazon_jel"] == "8123456789");
+                var rekordok = Minta.Szemely("Szabó").JOGVISZONY.Single().SZAMFEJT;
+                Assert.Equal(2, rekordok.Count);
+                Assert.Equal("250000", szabo["ostermeloi_tev_kif_osszeg"]);
+                Assert.Equal("456000", szabo["szocho_adoalap"]);    // 2 * 228000: a második rekord is a 07-es lapra kerül
+            }
+        }
+
+        [Fact]
         public void HibasSor_AHibakKozeKerulEsKimarad()
         {
             string fajl = Minta.Betolt();
