@@ -70,18 +70,18 @@ namespace Ber
         public static class FelszamolasTipus
         {
             public static readonly ListBoxDataSource AtalakulasA = new ListBoxDataSource("A", "Átalakulás");
-            public static readonly ListBoxDataSource EgyeniVallakozoTevMegszuneseE = new ListBoxDataSource("E", "Egyéni vállalkozói tevékenység megszűnése");
+            public static readonly ListBoxDataSource EgyeniVallalkozoTevMegszuneseE = new ListBoxDataSource("E", "Egyéni vállalkozói tevékenység megszűnése");
             public static readonly ListBoxDataSource SzuneteltetesS = new ListBoxDataSource("S", "Szüneteltetés");
         }
 
         public static class FoglalkoztatasJellege
         {
-            public static readonly ListBoxDataSource Ostermelo_Vallakozo1 = new ListBoxDataSource("1", "Őstermelő, vállalkozó");
+            public static readonly ListBoxDataSource Ostermelo_Vallalkozo1 = new ListBoxDataSource("1", "Őstermelő, vállalkozó");
             public static readonly ListBoxDataSource Alkalmazott2 = new ListBoxDataSource("2", "Alkalmazott");
             public static readonly ListBoxDataSource SzakmunkasTanulo3 = new ListBoxDataSource("3", "Szakmunkástanuló");
             public static readonly ListBoxDataSource Kozfoglalkoztatott4 = new ListBoxDataSource("4", "Közfoglalkoztatott");
             public static readonly ListBoxDataSource Egyeb5 = new ListBoxDataSource("5", "Egyéb");
-            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztats6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
+            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztatas6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
             public static readonly ListBoxDataSource Bedolgozo7 = new ListBoxDataSource("7", "Bedolgozó");
         }
 
@@ -112,7 +112,7 @@ namespace Ber
             public static readonly ListBoxDataSource GYEDGYES1 = new ListBoxDataSource("1", "GYED, GYES mellett");
         }
 
-        public static class KoltsegelszamoloasiNyilatkozat
+        public static class KoltsegelszamolasiNyilatkozat
         {
             public static readonly ListBoxDataSource NincsNyil0 = new ListBoxDataSource("0", "Nincs nyilatkozat");
             public static readonly ListBoxDataSource Kolteseghanyad10_1 = new ListBoxDataSource("1", "10% költséghányad");

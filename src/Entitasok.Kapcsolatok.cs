@@ -47,7 +47,7 @@ namespace Ber
         }
 
         /// <summary>A magasabb havi alapot (OSTHAVI) a választott negyedév első hónapjától alkalmazza.</summary>
-        public bool OstermeloMAgasabbAlapotValasztott(int honap)
+        public bool OstermeloMagasabbAlapotValasztott(int honap)
         {
             return (OSTHAVI ?? 0) > 0 && honap >= (OstermeloMagasJarNegyedev ?? 1) * 3 - 2;
         }

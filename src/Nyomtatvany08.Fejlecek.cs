@@ -10,7 +10,7 @@ namespace Ber
 
     partial class Nyomtatvany08 : NyomtatvanyAlap
     {
-        public Nyomtatvany08(List<SZEMELY> szemelyek, DateTime tol, DateTime ig, BevallasTipus tipus, string hibasVonalkod = "", bool tJeloles = false, bool mgOstermelokAtvetele = false, MgOStermelokAtvetele.AtvetelTipus mgOstermelokDOSAtvetel = MgOStermelokAtvetele.AtvetelTipus.DOS, List<SZEMELY> osszesSzemelyek = null)
+        public Nyomtatvany08(List<SZEMELY> szemelyek, DateTime tol, DateTime ig, BevallasTipus tipus, string hibasVonalkod = "", bool tJeloles = false, bool mgOstermelokAtvetele = false, MgOStermelokAtvetele.AtvetelTipus mgOstermelokAtvetelTipus = MgOStermelokAtvetele.AtvetelTipus.DOS, List<SZEMELY> osszesSzemelyek = null)
         {
             // The tax identifier breaks ties between equal names, so the sheet order is
             // repeatable.
@@ -43,7 +43,7 @@ namespace Ber
             HibasVonalkod = hibasVonalkod;
             TJeloles = tJeloles;
             MgOstermelokAtvetele = mgOstermelokAtvetele;
-            MgOstermelokAtvetelTipus = mgOstermelokDOSAtvetel;
+            MgOstermelokAtvetelTipus = mgOstermelokAtvetelTipus;
             Nyomtatvanyok = new nyomtatvanyok();
             nyomtatvanyLista = new List<nyomtatvany>();
         }
@@ -93,17 +93,17 @@ namespace Ber
             else
                 ny.nyomtatvanyinformacio.adozo.nev = vallalat.VNEV;
             ny.nyomtatvanyinformacio.adozo.adoszam = vallalat.ADOSZAM;
-            munkavallalo uto = new munkavallalo();
+            munkavallalo dolgozo = new munkavallalo();
             // Explicit names override aktualisSzemely, which must be set whenever no names are
             // passed. The title gets a trailing space only when it is non-empty.
             if (VezNev != "" || UtoNev != "")
-                uto.nev = VezNev + " " + UtoNev;
+                dolgozo.nev = VezNev + " " + UtoNev;
             else
-                uto.nev = (aktualisSzemely.TITULUS == "" ? "" : aktualisSzemely.TITULUS + " ") + aktualisSzemely.VEZNEV + " " + aktualisSzemely.UTONEV;
-            ny.nyomtatvanyinformacio.megjegyzes = uto.nev + " " + Honap.ToString("D2") + ". hó";
+                dolgozo.nev = (aktualisSzemely.TITULUS == "" ? "" : aktualisSzemely.TITULUS + " ") + aktualisSzemely.VEZNEV + " " + aktualisSzemely.UTONEV;
+            ny.nyomtatvanyinformacio.megjegyzes = dolgozo.nev + " " + Honap.ToString("D2") + ". hó";
             // An empty adoazonosito falls back to the current person's tax identifier.
-            uto.adoazonosito = adoazonosito == "" ? aktualisSzemely.ADOAZON : adoazonosito;
-            ny.nyomtatvanyinformacio.Item = uto;
+            dolgozo.adoazonosito = adoazonosito == "" ? aktualisSzemely.ADOAZON : adoazonosito;
+            ny.nyomtatvanyinformacio.Item = dolgozo;
             ny.nyomtatvanyinformacio.idoszak = new idoszak();
             ny.nyomtatvanyinformacio.idoszak.tol = datumforma(KezdoDatum, false);
             ny.nyomtatvanyinformacio.idoszak.ig = datumforma(VegDatum, false);

@@ -20,7 +20,7 @@ namespace Ber
         {
             // Simplified employment, developmental employment and a company taxed employee-style
             // under 56/A get no 04/05 entries.
-            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 return;
             }
@@ -174,7 +174,7 @@ namespace Ber
                     + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "5")).Sum(e => (decimal?)e.Osszeg) ?? 0);
             }
             // EXTRA: ha vállalkozó magánszemély nyilatkozik számfejtésben
-            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
             {
                 // The allowance sum is added back here, because OsszevontAdoAlap is paired with it
                 // everywhere else in this method as well.
@@ -420,12 +420,12 @@ namespace Ber
             decimal KILEP16SZNEMR = sznemrend.Where(e => e.AdatlapSor == "16").Sum(e => (decimal?)e.Osszeg) ?? 0;
             decimal KILEP16 = KILEP16SZEJ + KILEP16SZLEV + KILEP16SZNEMR;
 
-            decimal KILEP16_Anyak4GyermekNEMErvenyesitheto = 0;
+            decimal KILEP16_E = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                KILEP16_Anyak4GyermekNEMErvenyesitheto = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "16")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                KILEP16_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "16")).Sum(e => (decimal?)e.Adoalap) ?? 0)
                     + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "16")).Sum(e => (decimal?)e.Osszeg) ?? 0);
-                szem["kilepo16_kettosado_kizar_E"].ValueD_Ures += KILEP16_Anyak4GyermekNEMErvenyesitheto;
+                szem["kilepo16_kettosado_kizar_E"].ValueD_Ures += KILEP16_E;
             }
             // D on rows 16 and 17 is added whether or not it is zero. These rows carry no
             // declaration code.
@@ -444,12 +444,12 @@ namespace Ber
             decimal KILEP17SZNEMR = sznemrend.Where(e => e.AdatlapSor == "17").Sum(e => (decimal?)e.Osszeg) ?? 0;
             decimal KILEP17 = KILEP17SZEJ + KILEP17SZLEV + KILEP17SZNEMR;
 
-            decimal KILEP17_Anyak4GyermekNEMErvenyesitheto = 0;
+            decimal KILEP17_E = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                KILEP17_Anyak4GyermekNEMErvenyesitheto = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "17")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                KILEP17_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "17")).Sum(e => (decimal?)e.Adoalap) ?? 0)
                     + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "17")).Sum(e => (decimal?)e.Osszeg) ?? 0);
-                szem["kilepo17_kettosado_hiany_E"].ValueD_Ures += KILEP17_Anyak4GyermekNEMErvenyesitheto;
+                szem["kilepo17_kettosado_hiany_E"].ValueD_Ures += KILEP17_E;
             }
             szem["kilepo17_kettosado_hiany_D"].ValueD_Ures += KILEP17;
 
@@ -489,7 +489,7 @@ namespace Ber
                     // The eligible wage part is worked out the same way. The allowance sum is
                     // reduced by each row's E share. Row 14 has no E share, so it is not
                     // subtracted here.
-                    fcekan_E = sz.Anya4GyermekSZJAKedvOsszegSum - kilepo2_koltsegter_E_ - kilepo3_kulszolg_E_ - kilepo4_masberjov_E_ - kilepo5_nemonnallo_ber_E_ - kilepo6_nemonnallo_kolts_E_ - kilepo7_onnallo_tev_E_ - KILEP16_Anyak4GyermekNEMErvenyesitheto - KILEP17_Anyak4GyermekNEMErvenyesitheto;
+                    fcekan_E = sz.Anya4GyermekSZJAKedvOsszegSum - kilepo2_koltsegter_E_ - kilepo3_kulszolg_E_ - kilepo4_masberjov_E_ - kilepo5_nemonnallo_ber_E_ - kilepo6_nemonnallo_kolts_E_ - kilepo7_onnallo_tev_E_ - KILEP16_E - KILEP17_E;
                 }
 
 

@@ -13,7 +13,7 @@ namespace Ber
         private void Lap08M_06(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // Simplified employment and the Munkavallalokent2 company type never get this section.
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 return;
             if (vallalat.TBj56ATipus == Allando.Tbj56A.Munkavallalokent2)
                 return;
@@ -149,7 +149,7 @@ namespace Ber
                         szem[elts + "_kedvezmeny_tipus"].Value = ttip;
                     }
                     szem[elts + "_csaladik_gyer_adoazon"].Value = el.ADOAZON;
-                    szem[elts + "_csaladik_gyer_nev"].Value = Segedeszkoz.TeljesNevEltarott(el, Segedeszkoz.NevTipus.Mostani);
+                    szem[elts + "_csaladik_gyer_nev"].Value = Segedeszkoz.TeljesNevEltartott(el, Segedeszkoz.NevTipus.Mostani);
                     if (szem[elts + "_kedvezmeny_tipus"].Value != Allando.GyermekKedvezmenyTipusa.Anyak4_2)
                     {
                         szem[elts + "_csaladik_gyer_eltkod"].Value = eltKod;

@@ -16,7 +16,7 @@ namespace Ber
             // Type 6 simplified employment only gets this sheet when farm producer data is being
             // taken over and this tax number is in the taken-over list, or an earlier record of
             // the person has already taken its entry.
-            if(sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if(sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 if(!MgOstermelokAtvetele || (AtvettMgOstermelok.Where(o=>o.Adoazonosito == sz.Adoazonosito).Count() == 0 && !AtvettMgAdoazonositok.Contains(sz.Adoazonosito)))
                 {
@@ -66,8 +66,8 @@ namespace Ber
             }).Where(g => g.AdatlapSor != "" && g.AdatlapSor != null).ToList();
 
             #region Osztalék
-            decimal kkk = egyebek.Where(e => e.AdatlapSor == "167").Sum(e => e.Osszeg).Kerekit();
-            szem["osztalek_brutto_osszeg"].ValueD_Ures += kkk;
+            decimal osztalekBruttoOsszeg = egyebek.Where(e => e.AdatlapSor == "167").Sum(e => e.Osszeg).Kerekit();
+            szem["osztalek_brutto_osszeg"].ValueD_Ures += osztalekBruttoOsszeg;
             // This tests the running sheet total, which earlier records may have set. The inner
             // check makes sure this record has a row 167 item before its tax is added.
             if (szem["osztalek_brutto_osszeg"].ValueD != 0)
@@ -168,14 +168,14 @@ namespace Ber
             {
                 // A type 6 record that reaches this point finds an entry unless an earlier record
                 // of the person has already taken it.
-                var AtvettMg = AtvettMgOstermelok.Where(o=>o.Adoazonosito== sz.Adoazonosito);
-                if(AtvettMg.Count()>0)
+                var atvettMgTalalatok = AtvettMgOstermelok.Where(o=>o.Adoazonosito== sz.Adoazonosito);
+                if(atvettMgTalalatok.Count()>0)
                 {
-                    var atvettmg = AtvettMg.First();
-                    szem["mg_adoszama"].Value = atvettmg.Adoszam;
-                    szem["ostermelo_igszam"].Value = atvettmg.OstermeloIgazolvanySzam;
-                    szem["csaladi_gazd_nyszam"].Value = atvettmg.CsaladiGazdNyilvSzama;
-                    szem["ostermeloi_tev_kif_osszeg"].ValueD_Ures += atvettmg.Osszeg;
+                    var atvettMg = atvettMgTalalatok.First();
+                    szem["mg_adoszama"].Value = atvettMg.Adoszam;
+                    szem["ostermelo_igszam"].Value = atvettMg.OstermeloIgazolvanySzam;
+                    szem["csaladi_gazd_nyszam"].Value = atvettMg.CsaladiGazdNyilvSzama;
+                    szem["ostermeloi_tev_kif_osszeg"].ValueD_Ures += atvettMg.Osszeg;
                     if (szem["ostermeloi_tev_kif_osszeg"].ValueD != 0)
                     {
                         szem["ostermelo_adoeloleg_levon_elmarad_ok1"].Value = "1";
@@ -183,7 +183,7 @@ namespace Ber
                     // The entry is removed so a later record for the same tax number does not add
                     // its amount again. Only the first match is removed, so a duplicate entry for
                     // that tax number is added on the next call.
-                    AtvettMgOstermelok.Remove(AtvettMg.First());
+                    AtvettMgOstermelok.Remove(atvettMgTalalatok.First());
                     AtvettMgAdoazonositok.Add(sz.Adoazonosito);
                 }
             }

@@ -48,7 +48,7 @@ namespace Ber
                     szem["biztositas_ig_fejlec8"].Value = datumforma(sz.SzamfejtesVeg);
                     szem["nyugdijkod8"].Value = sz.AlkMinNyugdijKod ?? "0";
                     szem["alk_minosege_azonosito8"].Value = AlkalmazasMinosegeKod(sz);
-                    szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejelc(sz);
+                    szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejlec(sz);
                     szem["jogviszony_sorszam8"].Value = jogviszonySzama.ToString("D3");
                 }
                 return;
@@ -81,7 +81,7 @@ namespace Ber
             }
 
             // Egyszerusitett foglalkoztatas nem kell 08 bejelentes
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) return;
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
 
             // All not-insured conditions must be set before the flag is read back on the next
             // line.
@@ -92,7 +92,7 @@ namespace Ber
 
             var NemBiztositott = szem["nem_biztositott"].Value=="X";
 
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
                     && sz.FOGMOD == (string)Allando.FoglalkoztatasModja.Nyugdijas3
                     && vallalat.VTIPUS!=(string)Allando.VallalkozasTipusa.Ostermelo3
                     && Segedeszkoz.OsszefuzFEOR(sz.JOGVISZONY, sz.SzamfejtesKezdet, sz.SzamfejtesVeg).Count == 0
@@ -122,10 +122,10 @@ namespace Ber
                 if (sz.Kilepes != null && sz.Kilepes > sz.SzamfejtesVeg && sz.SzamfejtesVeg.Month != 12)
                 {
                     jogviszonySzama++;
-                    DateTime dts2 = new DateTime(sz.SzamfejtesVeg.Year, sz.SzamfejtesVeg.Month + 1, 1);
-                    DateTime dte2 = new DateTime(sz.SzamfejtesVeg.Year, 12, 31);
-                    dte2 = Segedeszkoz.Korabbi(dte2,sz.Kilepes.Value);
-                    Lap08M08_Ismetlodo(sz, szem, jogviszonySzama, dts2, dte2, sz.JOGVISZONY.MUNKATR,sz.HETIMIDO, NemBiztositott);
+                    DateTime elsoNap = new DateTime(sz.SzamfejtesVeg.Year, sz.SzamfejtesVeg.Month + 1, 1);
+                    DateTime utolsoNap = new DateTime(sz.SzamfejtesVeg.Year, 12, 31);
+                    utolsoNap = Segedeszkoz.Korabbi(utolsoNap,sz.Kilepes.Value);
+                    Lap08M08_Ismetlodo(sz, szem, jogviszonySzama, elsoNap, utolsoNap, sz.JOGVISZONY.MUNKATR,sz.HETIMIDO, NemBiztositott);
                 }
 
                 // A termination in a later year than the payroll year adds one more period
@@ -133,24 +133,24 @@ namespace Ber
                 if (sz.Kilepes != null && sz.Kilepes.Value.Year > Globalis.SzamfejtesiEvInt)
                 {
                     jogviszonySzama++;
-                    DateTime dts1 = new DateTime(sz.SzamfejtesVeg.Year + 1, 1, 1);
-                    DateTime dte1 = new DateTime(sz.SzamfejtesVeg.Year + 1, 12, 31);
-                    dte1 = Segedeszkoz.Korabbi(dte1, sz.Kilepes.Value);
-                    Lap08M08_Ismetlodo(sz, szem, jogviszonySzama, dts1, dte1, sz.JOGVISZONY.MUNKATR, sz.HETIMIDO, NemBiztositott);
+                    DateTime elsoNap = new DateTime(sz.SzamfejtesVeg.Year + 1, 1, 1);
+                    DateTime utolsoNap = new DateTime(sz.SzamfejtesVeg.Year + 1, 12, 31);
+                    utolsoNap = Segedeszkoz.Korabbi(utolsoNap, sz.Kilepes.Value);
+                    Lap08M08_Ismetlodo(sz, szem, jogviszonySzama, elsoNap, utolsoNap, sz.JOGVISZONY.MUNKATR, sz.HETIMIDO, NemBiztositott);
                 }
 
                 return;
             }
 
             var Idoszakok = Segedeszkoz.OsszefuzMunkaido(sz.JOGVISZONY, sz.SzamfejtesKezdet, sz.SzamfejtesVeg, false);
-            int j1 = 0;
+            int kiirtIdoszakokSzama = 0;
             foreach (var ids in Idoszakok)
             {
                 Lap08M08_Ismetlodo(sz, szem, jogviszonySzama, ids.Kezdet, ids.Veg, ids.Kod, ids.Ertek, NemBiztositott);
                 jogviszonySzama++;
-                j1++;
+                kiirtIdoszakokSzama++;
                 // Otherwise at most two periods are written.
-                if (j1 == 2) return;
+                if (kiirtIdoszakokSzama == 2) return;
             }
         }
         private void Lap08M08_Ismetlodo(SZAMFEJT sz, NyomtatvanyElemDictionary szem, int jogviszonySzama, DateTime kezdet, DateTime veg, string TeljesResz, decimal HetiMunkaido, bool NemBiztositott)
@@ -176,7 +176,7 @@ namespace Ber
             szem["biztositas_ig_fejlec8"].Value = datumforma(veg);
             szem["nyugdijkod8"].Value = sz.AlkMinNyugdijKod ?? "0";
             szem["alk_minosege_azonosito8"].Value = AlkalmazasMinosegeKod(sz);
-            szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejelc(sz);
+            szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejlec(sz);
             szem["jogviszony_sorszam8"].Value = jogviszonySzama.ToString("D3");
 
             // At most three FEOR codes are written for the period; further ones are left out.
@@ -228,7 +228,7 @@ namespace Ber
             // Service time defaults to "N". It becomes "I" only for non-full-time work when
             // VanAranyosSzolgalatiIdoSzamitas allows it, and never for Egyeb with development
             // employment.
-            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 || vallalat.VTIPUS != (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 || vallalat.VTIPUS != (string)Allando.VallalkozasTipusa.Tarsas1)
             {
                 szem["aranyos_szolgalati_ido"].Value = "N";
 
@@ -268,7 +268,7 @@ namespace Ber
             // This must follow the block above so that not-insured always ends as "N".
             if (szem["nem_biztositott"].Value=="X") szem["aranyos_szolgalati_ido"].Value = "N";
 
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
             {
                 // This pairing leaves the service time field empty, overriding everything set
                 // above.

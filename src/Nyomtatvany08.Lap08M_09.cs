@@ -20,7 +20,7 @@ namespace Ber
 
             if (sz.TbjszerintNemBiztositott == true) return;
 
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) return;
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
 
             // Apprentices paying no contribution are skipped only when no social tax amount is
             // filled.
@@ -107,11 +107,11 @@ namespace Ber
                     decimal osszesNapok = (decimal)Szamfejtes.MunkanapokSzamaCegesNaptarbol(elsoNap, utolsoNap);
                     if (sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok != 0)
                     {
-                        int osszesNapokSzama = sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok;
+                        int hatralevoFelmentesiNapok = sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok;
                         // The rest-of-year share is the workdays in that range over the remaining
                         // severance days, times the part not in this month. For example, 10 days
                         // over 20 with berArany 0.75 gives 0.5 * 0.25 = 0.125.
-                        masodikArany = osszesNapokSzama == 0 ? 0 : osszesNapok / osszesNapokSzama * (1 - berArany);
+                        masodikArany = hatralevoFelmentesiNapok == 0 ? 0 : osszesNapok / hatralevoFelmentesiNapok * (1 - berArany);
                         if (utolso)
                             Lap08M_9_Ismetlodo(sz, szem, ceges, jogviszonySzama, elsoNap, utolsoNap, berArany, utolso, osztottJogviszonyokSzama);
 
@@ -193,7 +193,7 @@ namespace Ber
                 szem["biztositas_ig_fejlec0901"].Value = datumforma(veg);
                 szem["nyugdijkod0901"].Value = sz.AlkMinNyugdijKod ?? "0";
                 szem["alk_minosege_azonosito0901"].Value = AlkalmazasMinosegeKod(sz);
-                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejelc(sz);
+                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejlec(sz);
                 szem["jogviszony_sorszam0901"].Value = jogviszonySzama.ToString("D3");
                 szem["csalad_jarkedv_igenybevetele_0901"].Value = "N";
 
@@ -211,7 +211,7 @@ namespace Ber
                 szem["biztositas_ig_fejlec9"].Value = datumforma(veg);
                 szem["nyugdijkod9"].Value = sz.AlkMinNyugdijKod ?? "0";
                 szem["alk_minosege_azonosito9"].Value = AlkalmazasMinosegeKod(sz);
-                szem["jogviszony_tol_rovid_fejlec9"].Value = JogviszonyTolRovidFejelc(sz);
+                szem["jogviszony_tol_rovid_fejlec9"].Value = JogviszonyTolRovidFejlec(sz);
                 szem["jogviszony_sorszam9"].Value = jogviszonySzama.ToString("D3");
 
                 // Fields above this point are already written; the amounts are left empty for this
@@ -317,7 +317,7 @@ namespace Ber
                             // The rate is 15%, e.g. a base of 100000 gives 15000.
                             szem["csaladi_jarkedv_osszege _09"].ValueD = AranytSzamol(cskedvOsszesAlapja * 0.15M, arany, utolso, jogviszonySzama);
 
-                            if (vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                            if (vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                             {
                                 szem["tarsas_vall_szemelyes_kozremuk_dija"].ValueD_Ures = AranytSzamol(sz.OsszevontAdoAlap + sz.Anya4GyermekSZJAKedvOsszegSum, arany, utolso, jogviszonySzama);
                                 szem["csaladi_jarkedv_tenyleges_osszeg_09"].ValueD = szem["term_egbizt_jar_cskedv_osszeg_09"].ValueD + szem["penzbeli_egbizt_jar_cskedv_osszeg_09"].ValueD + szem["nyugdijjarulek_cskedv_osszeg_09"].ValueD;
@@ -387,7 +387,7 @@ namespace Ber
                         szem["biztositas_ig_fejlec0901"].Value = datumforma(veg);
                         szem["nyugdijkod0901"].Value = sz.AlkMinNyugdijKod ?? "0";
                         szem["alk_minosege_azonosito0901"].Value = AlkalmazasMinosegeKod(sz);
-                        szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejelc(sz);
+                        szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejlec(sz);
                         szem["jogviszony_sorszam0901"].Value = jogviszonySzama.ToString("D3");
 
                         if (gyedsz != 0) szem["GYED_osszeg"].ValueD = AranytSzamol(gyedsz, arany, utolso, jogviszonySzama);

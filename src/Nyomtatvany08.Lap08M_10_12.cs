@@ -11,7 +11,7 @@ namespace Ber
         void Lap08M_10(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // Simplified employments go on page 12 instead.
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) return;
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
             // An employment that ended before this payroll period starts produces no page.
             if (sz.UtolsoMunkanap != null && sz.UtolsoMunkanap < sz.SzamfejtesKezdet) return;
 
@@ -46,7 +46,7 @@ namespace Ber
             szem["biztositas_ig_fejlec10"].Value = datumforma(veg, false);
             szem["nyugdijkod10"].Value = sz.AlkMinNyugdijKod ?? "0";
             szem["alk_minosege_azonosito10"].Value = AlkalmazasMinosegeKod(sz);
-            szem["jogviszony_tol_rovid_fejlec10"].Value = JogviszonyTolRovidFejelc(sz);
+            szem["jogviszony_tol_rovid_fejlec10"].Value = JogviszonyTolRovidFejlec(sz);
             // Zero-padded to three digits, so 1 becomes "001".
             szem["jogviszony_sorszam10"].Value = jogviszonySzama.ToString("D3");
 
@@ -116,7 +116,7 @@ namespace Ber
 
         void Lap08M_11(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) return;
+            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
             if (sz.UtolsoMunkanap != null && sz.UtolsoMunkanap < sz.SzamfejtesKezdet) return;
             // Pensioner employees get no page 11.
             if (Szamfejtes.NyugdijasAlkalmazottF(sz)) return;
@@ -139,7 +139,7 @@ namespace Ber
                 szem.JogviszonySorszam = jogviszonySzama;
 
                 // The whole-month tax base is split per period by AranytSzamol below.
-                decimal adoAlapBuntetes = sz.SzocHoAdoAlap;
+                decimal szochoAdoAlap = sz.SzocHoAdoAlap;
                 // Nothing is written for the period unless a social contribution tax allowance was
                 // used.
                 if (Szamfejtes.VaneIgenybevettSzochoKedv(sz))
@@ -149,7 +149,7 @@ namespace Ber
                     szem["biztositas_ig_fejlec11"].Value = datumforma(veg, false);
                     szem["nyugdijkod11"].Value = sz.AlkMinNyugdijKod ?? "0";
                     szem["alk_minosege_azonosito11"].Value = AlkalmazasMinosegeKod(sz);
-                    szem["jogviszony_tol_rovid_fejlec11"].Value = JogviszonyTolRovidFejelc(sz);
+                    szem["jogviszony_tol_rovid_fejlec11"].Value = JogviszonyTolRovidFejlec(sz);
                     szem["jogviszony_sorszam11"].Value = jogviszonySzama.ToString("D3");
                     // The four allowance types tested here go to the "_jav" fields and use a fixed
                     // 19.5% rate. All other allowances go to the plain fields and use the rate of
@@ -161,8 +161,8 @@ namespace Ber
                         // throws InvalidOperationException.
                         szem["szocho_kedvezmeny_kezdet_jav"].Value = datumforma(sz.SzochoKedvDatumtol.Value > kezdet ? sz.SzochoKedvDatumtol.Value : kezdet, false);
                         szem["szocho_kedvezmeny_veg_jav"].Value = datumforma(sz.SzochoKedvDatumig.Value < veg ? sz.SzochoKedvDatumig.Value : veg, false);
-                        szem["szocho_adoalap_kedv_jav"].ValueD = AranytSzamol(adoAlapBuntetes, arany, utolso, jogviszonySzama);
-                        szem["szocho_osszeg_kedv_jav"].ValueD = AranytSzamol(adoAlapBuntetes * Allando.SzocialHozzajarulasiAdoSzazalekH(sz.IDOSZAK) / 100m, arany, utolso, jogviszonySzama);
+                        szem["szocho_adoalap_kedv_jav"].ValueD = AranytSzamol(szochoAdoAlap, arany, utolso, jogviszonySzama);
+                        szem["szocho_osszeg_kedv_jav"].ValueD = AranytSzamol(szochoAdoAlap * Allando.SzocialHozzajarulasiAdoSzazalekH(sz.IDOSZAK) / 100m, arany, utolso, jogviszonySzama);
                         if (sz.SzochoKedv000SzazAlap != null)
                         {
                             szem["szocho_22szaz_kedv_alap_jav"].ValueD = AranytSzamol(sz.SzochoKedv000SzazAlap ?? 0m, arany, utolso, jogviszonySzama);
@@ -207,8 +207,8 @@ namespace Ber
                     {
                         szem["szocho_kedvezmeny_kezdet"].Value = datumforma(sz.SzochoKedvDatumtol.Value > kezdet ? sz.SzochoKedvDatumtol.Value : kezdet, false);
                         szem["szocho_kedvezmeny_veg"].Value = datumforma(sz.SzochoKedvDatumig.Value < veg ? sz.SzochoKedvDatumig.Value : veg, false);
-                        szem["szocho_adoalap_kedv"].ValueD = AranytSzamol(adoAlapBuntetes, arany, utolso, jogviszonySzama);
-                        szem["szocho_osszeg_kedv"].ValueD = AranytSzamol(adoAlapBuntetes * Allando.SzocialHozzajarulasiAdoSzazalekH(sz.IDOSZAK) / 100m, arany, utolso, jogviszonySzama);
+                        szem["szocho_adoalap_kedv"].ValueD = AranytSzamol(szochoAdoAlap, arany, utolso, jogviszonySzama);
+                        szem["szocho_osszeg_kedv"].ValueD = AranytSzamol(szochoAdoAlap * Allando.SzocialHozzajarulasiAdoSzazalekH(sz.IDOSZAK) / 100m, arany, utolso, jogviszonySzama);
                         if (sz.SzochoKedv000SzazAlap != null)
                         {
                             szem["szocho_22szaz_kedv_alap"].ValueD = AranytSzamol(sz.SzochoKedv000SzazAlap ?? 0m, arany, utolso, jogviszonySzama);
@@ -229,7 +229,7 @@ namespace Ber
                         }
                         // Each term is proportioned and rounded on its own before subtracting, so
                         // the result matches the rounded values shown on the sheet.
-                        szem["szocho_figy_nem_vehet_alap"].ValueD = AranytSzamol(adoAlapBuntetes, arany, utolso, jogviszonySzama).Kerekit() - AranytSzamol(sz.SzochoKedv000SzazAlap ?? 0m, arany, utolso, jogviszonySzama).Kerekit() - AranytSzamol(sz.SzochoKedv050SzazAlap ?? 0m, arany, utolso, jogviszonySzama).Kerekit();
+                        szem["szocho_figy_nem_vehet_alap"].ValueD = AranytSzamol(szochoAdoAlap, arany, utolso, jogviszonySzama).Kerekit() - AranytSzamol(sz.SzochoKedv000SzazAlap ?? 0m, arany, utolso, jogviszonySzama).Kerekit() - AranytSzamol(sz.SzochoKedv050SzazAlap ?? 0m, arany, utolso, jogviszonySzama).Kerekit();
                         szem["szocho_figy_nem_vehet_osszeg"].ValueD = AranytSzamol(sz.SzocHoOsszeg.Kerekit(), arany, utolso, jogviszonySzama) - (szem["szocho_000szaz_kotelez_osszeg"].ValueD.Kerekit() + szem["szocho_110szaz_kotelez_osszeg"].ValueD.Kerekit() + szem["szocho_150szaz_kotelez_osszeg"].ValueD.Kerekit()) - szem["szocho_osszeg"].ValueD.Kerekit();
                     }
 
@@ -259,7 +259,7 @@ namespace Ber
 
         void Lap08M_12(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama, ref int egyszerusitettJogviszonySzam)
         {
-            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) return;
+            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
 
             // Sixteen rows fit on one sheet. For example, a counter of 17 gives sheet 2, row 1 and
             // suffix "_01".
@@ -342,13 +342,13 @@ namespace Ber
             szem["csaladi_knev_" + lapSzam].Value = aktualisSzemely.UTONEV;
         }
         /// <summary>
-        /// The company name is written only when NEvIsKell is true.
+        /// The company name is written only when nevIsKell is true.
         /// </summary>
-        private void ALapFejlec(string lapSzam, NyomtatvanyElemDictionary ceges, bool NEvIsKell = false)
+        private void ALapFejlec(string lapSzam, NyomtatvanyElemDictionary ceges, bool nevIsKell = false)
         {
             ceges["adoszam_" + lapSzam].Value = vallalat.ADOSZAM;
             ceges["adoazonosito_jel_" + lapSzam].Value = Segedeszkoz.EgyeniCegAdoazonosito(vallalat);
-            if (NEvIsKell) ceges["nev_" + lapSzam].Value = vallalat.VNEV;
+            if (nevIsKell) ceges["nev_" + lapSzam].Value = vallalat.VNEV;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Ber
 
             // When OsszesSzemelyek is set, it is used instead of the selection, so the exemption
             // test covers every employee and not only the ones picked.
-            IEnumerable<SZAMFEJT> eloado = Szamfejtesek(OsszesSzemelyek ?? Szemelyek, Honap);
+            IEnumerable<SZAMFEJT> honapSzamfejtesei = Szamfejtesek(OsszesSzemelyek ?? Szemelyek, Honap);
 
             if (vallalat.AdofizetesModja.ToString() == Allando.AdofizetesModja.KIVA5)
                 adat["kiva"].Value = "X";
@@ -85,9 +85,9 @@ namespace Ber
             // simplified employment (FOGJEL 6), the deducted income tax rounds below 1000 forints,
             // and the company either pays KIVA or is a foundation. With no settlements at all, the
             // inner Any fails, so adomentes stays false.
-            if (!eloado.Any(s => s.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6))
+            if (!honapSzamfejtesei.Any(s => s.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6))
             {
-                if (eloado.Any(s => s.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6) && osszSzam.AdatLekerdez("k_szjamlev").Kerekit() / 1000 == 0
+                if (honapSzamfejtesei.Any(s => s.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) && osszSzam.AdatLekerdez("k_szjamlev").Kerekit() / 1000 == 0
                   && (vallalat.AdofizetesModja.ToString() == Allando.AdofizetesModja.KIVA5 || vallalat.Alapitvany))
                     adomentes = true;
             }

@@ -275,7 +275,7 @@ namespace Ber
             nyomtatvanyLista.Add(ny08M);
             FejlecKitoltes08M(ny08M, false);
             // Row number on the personal sheet. It is not advanced after an
-            // EgyszerusitettFoglalkoztats6 calculation, so the next calculation reuses that row.
+            // EgyszerusitettFoglalkoztatas6 calculation, so the next calculation reuses that row.
             int sorsz = 1;
             int bejelentettMunkavallalokSzama = 0;
             NyomtatvanyElemDictionary ny08M_Dict = new NyomtatvanyElemDictionary(Segedeszkoz.SzamfDatumEv + "08M", this);
@@ -295,7 +295,7 @@ namespace Ber
                         break;
                     }
                 }
-                if(szf.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+                if(szf.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 {
                     sorsz++;
                 }

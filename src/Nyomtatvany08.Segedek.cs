@@ -24,10 +24,10 @@ namespace Ber
             }
             // Only these relationship kinds reach the return; any other kind is dropped before
             // payroll records are read.
-            jogviszonyok = jogviszonyok.Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+            jogviszonyok = jogviszonyok.Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
                 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Alkalmazott2 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
                 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Egyeb5
-                || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Bedolgozo7 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6);
+                || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Bedolgozo7 || j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6);
             if (jogviszonyok != null)
             {
                 // Drops records taxed under KATA4 when the company is individual (Egyeni2), every
@@ -41,19 +41,19 @@ namespace Ber
                         && j.HOKOZI == false
                         );
                 // Drops an individual entrepreneur's own relationship of kind
-                // Ostermelo_Vallakozo1.
+                // Ostermelo_Vallalkozo1.
                 szamfejt =
                     szamfejt.Where(
                         j =>
                         j.VallalatTipus != Allando.VallalkozasTipusa.Egyeni2
-                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
                         );
                 // Same exclusion for Ostermelo3 company types.
                 szamfejt =
                     szamfejt.Where(
                         j =>
                         j.VallalatTipus != Allando.VallalkozasTipusa.Ostermelo3
-                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
                         );
                 // An apprentice is dropped only when both uninsured (NemBiztositott3) and SZJAAlap
                 // is zero.
@@ -103,10 +103,10 @@ namespace Ber
                         && j.KATA != true)
                     .Where(j =>
                         j.VallalatTipus != Allando.VallalkozasTipusa.Egyeni2
-                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                     .Where(j =>
                         j.VallalatTipus != Allando.VallalkozasTipusa.Ostermelo3
-                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                        || j.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                     .Where(sz =>
                         sz.FOGJEL != Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
                         || sz.SzakmTanJarulekFizMod != Allando.SzakmunkasTanJarulekFiz.NemBiztositott3
@@ -124,43 +124,43 @@ namespace Ber
         {
             string tmp = "";
 
-            if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.NincsNyil0)
+            if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.NincsNyil0)
             {
                 if (sor == 5) tmp = "";
                 else tmp = AdatbazisKod;
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.Kolteseghanyad10_1)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.Kolteseghanyad10_1)
             {
                 if (sor == 9) tmp = AdatbazisKod;
                 else tmp = "";
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.BizonylatNelkul2)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.BizonylatNelkul2)
             {
                 if (sor == 5) tmp = "3";
                 else tmp = AdatbazisKod;
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.Teteles3)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.Teteles3)
             {
                 if (sor == 5) tmp = "";
                 else tmp = AdatbazisKod;
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.BizNelkulA4)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.BizNelkulA4)
             {
                 if (sor == 5) tmp = "1";
                 else tmp = "2";
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.BizNelkulB5)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.BizNelkulB5)
             {
                 tmp = "2";
             }
-            else if (AdatbazisKod == Allando.KoltsegelszamoloasiNyilatkozat.BizNelkul6)
+            else if (AdatbazisKod == Allando.KoltsegelszamolasiNyilatkozat.BizNelkul6)
             {
                 tmp = "2";
             }
 
             return tmp;
         }
-        private string JogviszonyTolRovidFejelc(SZAMFEJT sz)
+        private string JogviszonyTolRovidFejlec(SZAMFEJT sz)
         {
             string ret = "";
             if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Egyeb5)

@@ -31,15 +31,15 @@ namespace Ber
             szem["adoszam"].Value = vallalat.ADOSZAM;
 
             // Ellenőrizzük, hogy egyéni vállapkozónál rögzítésre kerültek-e a tulajdonosi adatok
-            JOGVISZONY egyeniVallfFoAdatok = Segedeszkoz.EgyeniCegFoJogviszony(vallalat, 0);
+            JOGVISZONY egyeniCegFoJogv = Segedeszkoz.EgyeniCegFoJogviszony(vallalat, 0);
             // An owner relation found for this employer gives the owner's personal data; the
             // company name is written only when none is found.
-            if (egyeniVallfFoAdatok != null)
+            if (egyeniCegFoJogv != null)
             {
-                szem["adozo_adoazonosito_jel"].Value = egyeniVallfFoAdatok.SZEMELY.ADOAZON;
-                szem["adozo_csaladi_titulus"].Value = egyeniVallfFoAdatok.SZEMELY.TITULUS;
-                szem["adozo_csaladi_vnev"].Value = egyeniVallfFoAdatok.SZEMELY.VEZNEV;
-                szem["adozo_csaladi_knev"].Value = egyeniVallfFoAdatok.SZEMELY.UTONEV;
+                szem["adozo_adoazonosito_jel"].Value = egyeniCegFoJogv.SZEMELY.ADOAZON;
+                szem["adozo_csaladi_titulus"].Value = egyeniCegFoJogv.SZEMELY.TITULUS;
+                szem["adozo_csaladi_vnev"].Value = egyeniCegFoJogv.SZEMELY.VEZNEV;
+                szem["adozo_csaladi_knev"].Value = egyeniCegFoJogv.SZEMELY.UTONEV;
             }
             else
             {

@@ -46,7 +46,7 @@ namespace Ber
             {
                 return;
             }
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 return;
             }
@@ -127,15 +127,15 @@ namespace Ber
                        arany = sz.TbJarulekAlap == 0 ? 0 : 48300.0m / sz.TbJarulekAlap;
                     else
                     {
-                        decimal osszDatum = Segedeszkoz.NaptariNapokSzama(sz.SzamfejtesKezdet, sz.Kilepes);
-                        arany = osszDatum == 0 ? 0 : (napokSzama / osszDatum);
+                        decimal kilepesigNapok = Segedeszkoz.NaptariNapokSzama(sz.SzamfejtesKezdet, sz.Kilepes);
+                        arany = kilepesigNapok == 0 ? 0 : (napokSzama / kilepesigNapok);
                     }
 
 
                 }
                 // Marks the month's row as the closing one only when there is no exit date or the
                 // exit falls within the period. The later rows take over otherwise.
-                bool temp = ((sz.Kilepes == null || sz.Kilepes <= sz.SzamfejtesVeg));
+                bool utolso = ((sz.Kilepes == null || sz.Kilepes <= sz.SzamfejtesVeg));
                 // Counts how many rows this employee is split into: the month itself, one more for
                 // the rest of the year when the exit is later and the month is not December, and
                 // one more when the exit falls in a later year.
@@ -144,7 +144,7 @@ namespace Ber
                     osszesOsztottJogviszony++;
                 if (sz.Kilepes != null && sz.Kilepes.Value.Year > Globalis.SzamfejtesiEvInt)
                     osszesOsztottJogviszony++;
-                Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, sz.SzamfejtesKezdet, sz.SzamfejtesVeg, arany, temp, osszesOsztottJogviszony);
+                Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, sz.SzamfejtesKezdet, sz.SzamfejtesVeg, arany, utolso, osszesOsztottJogviszony);
                 decimal arany2 = 0;
 
                 // Notice days running past this month get their own row. It spans the first day of
@@ -157,7 +157,7 @@ namespace Ber
                     DateTime kezdet = new DateTime(sz.SzamfejtesVeg.Year, sz.SzamfejtesVeg.Month + 1, 1);
                     DateTime veg = new DateTime(sz.SzamfejtesVeg.Year, 12, 31);
                     veg = Segedeszkoz.Korabbi(veg, sz.Kilepes.Value);
-                    temp = (sz.Kilepes == null || sz.Kilepes.Value.Year <= Globalis.SzamfejtesiEvInt);
+                    utolso = (sz.Kilepes == null || sz.Kilepes.Value.Year <= Globalis.SzamfejtesiEvInt);
                     decimal osszesN = Szamfejtes.MunkanapokSzamaCegesNaptarbol(kezdet, veg, false);
                     if (sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok != 0)
                     {
@@ -168,10 +168,10 @@ namespace Ber
                         // When the exit falls within the payroll year, this row still uses the
                         // first ratio. Only an exit in a later year switches it to the second
                         // ratio.
-                        if (temp)
-                            Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg, arany, temp, osszesOsztottJogviszony);
+                        if (utolso)
+                            Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg, arany, utolso, osszesOsztottJogviszony);
                         else
-                            Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg,arany2, temp, osszesOsztottJogviszony);
+                            Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg,arany2, utolso, osszesOsztottJogviszony);
                        
                     }
                     else
@@ -179,7 +179,7 @@ namespace Ber
                         // With no notice days left after this month, the ratio cannot be derived.
                         // The flag is set, and the first ratio is reused.
                         TobbMunkaidoHonapbanVagyNullasFelmIdo = true;
-                        Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg, arany, temp, osszesOsztottJogviszony);
+                        Lap08M_9UjTbj_Ismetlodo(sz, szem, ceges, jogviszonySzama, kezdet, veg, arany, utolso, osszesOsztottJogviszony);
                     }
                 }
                 if (sz.Kilepes != null && sz.Kilepes.Value.Year > Globalis.SzamfejtesiEvInt)
@@ -230,7 +230,7 @@ namespace Ber
                 szem["biztositas_ig_fejlec0901"].Value = datumforma(veg);
                 szem["nyugdijkod0901"].Value = sz.AlkMinNyugdijKod ?? "0";
                 szem["alk_minosege_azonosito0901"].Value = AlkalmazasMinosegeKod(sz);
-                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejelc(sz);
+                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejlec(sz);
                 szem["jogviszony_sorszam0901"].Value=jogviszonySzama.ToString("D3");
                 szem["csalad_jarkedv_igenybevetele_0901"].Value = "N";
 
@@ -250,7 +250,7 @@ namespace Ber
                 szem["biztositas_ig_fejlec_0902"].Value = datumforma(veg);
                 szem["nyugdijkod_0902"].Value = sz.AlkMinNyugdijKod??"0";
                 szem["alk_minosege_azonosito_0902"].Value = AlkalmazasMinosegeKod(sz);
-                szem["jogviszony_tol_rovid_fejlec_0902"].Value = JogviszonyTolRovidFejelc(sz);
+                szem["jogviszony_tol_rovid_fejlec_0902"].Value = JogviszonyTolRovidFejlec(sz);
                 szem["jogviszony_sorszam_0902"].Value = jogviszonySzama.ToString("D3");
 
                 // For hourly-paid employees split into several rows, a closing row with ratio 1
@@ -260,12 +260,12 @@ namespace Ber
                 // This is the part of the family and personal allowances not covered by the
                 // consolidated tax base. It is forced to 0 when no contribution was actually
                 // reduced by the family allowance.
-                decimal csaladiKedvJogosu = sz.CsaladiKedvSZJAIgenybeNemVett + sz.EltartottKedvezmenyErteke + sz.HazasKedvezmenyErteke + sz.SzemelyiKedvErteke - sz.OsszevontAdoAlap;
+                decimal csaladiKedvJogosult = sz.CsaladiKedvSZJAIgenybeNemVett + sz.EltartottKedvezmenyErteke + sz.HazasKedvezmenyErteke + sz.SzemelyiKedvErteke - sz.OsszevontAdoAlap;
                 if ((sz.CsaladiKedvNyugdijjarOsszeg + sz.CsaladiKedvTbJarulekOsszeg) == 0)
                 {
-                    csaladiKedvJogosu = 0;
+                    csaladiKedvJogosult = 0;
                 }
-                if (sz.CsaladiKedvJarulekokbol && csaladiKedvJogosu>0)
+                if (sz.CsaladiKedvJarulekokbol && csaladiKedvJogosult>0)
                 {
                     szem["csalad_jarkedv_igenybevetele_0902"].Value = "I";
                 }
@@ -346,11 +346,11 @@ namespace Ber
                         
                         if (szem["csalad_jarkedv_igenybevetele_0902"].Value=="I")
                         {
-                            szem["csaladi_jarkedv_alapja_0902"].ValueD = AranytSzamol((csaladiKedvJogosu) ,arany,utolso,jogviszonySzama);
+                            szem["csaladi_jarkedv_alapja_0902"].ValueD = AranytSzamol((csaladiKedvJogosult) ,arany,utolso,jogviszonySzama);
                             // The allowance is 15% of the eligible amount, split by the row's
                             // ratio.
-                            szem["csaladi_jarkedv_osszege_0902"].ValueD =  AranytSzamol((csaladiKedvJogosu) * 0.15m,arany,utolso,jogviszonySzama);
-                            if (vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                            szem["csaladi_jarkedv_osszege_0902"].ValueD =  AranytSzamol((csaladiKedvJogosult) * 0.15m,arany,utolso,jogviszonySzama);
+                            if (vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                             {
                                 szem["tarsas_vall_szemelyes_kozremuk_dija_0902"].ValueD_Ures = AranytSzamol(sz.OsszevontAdoAlap + sz.Anya4GyermekSZJAKedvOsszegSum,arany,utolso,jogviszonySzama);
                                 // For this company and employment type, the allowance is capped at
@@ -368,7 +368,7 @@ namespace Ber
                         // The combined base applies only from the month the new minimum took
                         // effect, and only when not waived. Certain employment types and quality
                         // code 41 are excluded.
-                        if (sz.IDOSZAK >= Allando.UjTbjJarulekMinimumHatalybaLepesHonapja && !szem["tbj_minjar_nemkellalkalmazni"].KiVanToltve && sz.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 && sz.FOGJEL!=Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 && sz.AlkMinAzonosito!="41")
+                        if (sz.IDOSZAK >= Allando.UjTbjJarulekMinimumHatalybaLepesHonapja && !szem["tbj_minjar_nemkellalkalmazni"].KiVanToltve && sz.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && sz.FOGJEL!=Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 && sz.AlkMinAzonosito!="41")
                         {
                             szem["tbj_osszesitett_alap_0902"].ValueD = szem["tbj_alap_0902"].ValueD + szem["tbj_koteles_jutalom_0902"].ValueD +szem["nyugellatmanyban_reszes_tb_jar_alap_0902"].ValueD + szem["felsz_dij_tbjar_alap_0902"].ValueD;
                         }
@@ -397,15 +397,15 @@ namespace Ber
             
             //Ellátásban részesülőkkal kapcsolatos
 
-            decimal izet = sz.SZTBEL.Where(tb => tb.NyugdijJarKoteles == true).Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
+            decimal nyugdijKotelesEllatas = sz.SZTBEL.Where(tb => tb.NyugdijJarKoteles == true).Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
 
-            decimal ep = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "3").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
+            decimal gyedOsszeg = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "3").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
 
-            decimal szl = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "4").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
+            decimal gyesOsszeg = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "4").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
 
-            decimal eba = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "13").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
+            decimal gyetApolasiDijOsszeg = sz.SZTBEL.Where(tb => tb.KapcsolodoTavolletKod == "13").Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
             // The 0901 page is filled only when some benefit amount exists.
-            if (izet !=0 || ep !=0 || szl !=0 || eba != 0)
+            if (nyugdijKotelesEllatas !=0 || gyedOsszeg !=0 || gyesOsszeg !=0 || gyetApolasiDijOsszeg != 0)
             {
                 MLapFejlec("0901", sz, szem);
                
@@ -414,22 +414,22 @@ namespace Ber
                 szem["biztositas_ig_fejlec0901"].Value = datumforma(veg);
                 szem["nyugdijkod0901"].Value = sz.AlkMinNyugdijKod??"0";
                 szem["alk_minosege_azonosito0901"].Value = AlkalmazasMinosegeKod(sz);
-                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejelc(sz);
+                szem["jogviszony_tol_rovid_fejlec0901"].Value = JogviszonyTolRovidFejlec(sz);
                 szem["jogviszony_sorszam0901"].Value=jogviszonySzama.ToString("D3");
-                if (ep != 0)
+                if (gyedOsszeg != 0)
                 {
-                    szem["GYED_osszeg"].ValueD = AranytSzamol(ep,arany,utolso,jogviszonySzama);
+                    szem["GYED_osszeg"].ValueD = AranytSzamol(gyedOsszeg,arany,utolso,jogviszonySzama);
                 }
-                if (szl !=0)
+                if (gyesOsszeg !=0)
                 {
-                    szem["GYES_osszeg"].ValueD = AranytSzamol(szl,arany,utolso,jogviszonySzama);
+                    szem["GYES_osszeg"].ValueD = AranytSzamol(gyesOsszeg,arany,utolso,jogviszonySzama);
                 }
-                if (eba != 0)
+                if (gyetApolasiDijOsszeg != 0)
                 {
-                    szem["GYET_aplasidij_osszeg"].ValueD = AranytSzamol(eba,arany,utolso,jogviszonySzama);
+                    szem["GYET_aplasidij_osszeg"].ValueD = AranytSzamol(gyetApolasiDijOsszeg,arany,utolso,jogviszonySzama);
                 }
                 // The 10% is rounded before the split and again after it.
-                szem["ellatas_nyugjar_osszeg"].ValueD = (AranytSzamol((izet * 10 / 100).Kerekit(),arany,utolso,jogviszonySzama)).Kerekit();
+                szem["ellatas_nyugjar_osszeg"].ValueD = (AranytSzamol((nyugdijKotelesEllatas * 10 / 100).Kerekit(),arany,utolso,jogviszonySzama)).Kerekit();
                 // The allowance still available is reduced by the part already used against the
                 // contribution, converted back to a base through the 15% rate.
                 decimal cskedvOsszeg = sz.CsaladiKedvSZJAIgenybeNemVett - (sz.CsaladiKedvTbJarulekOsszeg/0.15m).Kerekit() + sz.EltartottKedvezmenyErteke + sz.HazasKedvezmenyErteke + sz.SzemelyiKedvErteke - sz.OsszevontAdoAlap;

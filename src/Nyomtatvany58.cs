@@ -130,20 +130,20 @@ namespace Ber
             }
 
 
-            bool EgyediVallakozoSzuneteltetesKezdete = false;
+            bool EgyeniVallalkozoSzuneteltetesKezdete = false;
             // Only long absences with code 1000 count as a suspension of the sole trader's
             // activity; Lap2 leaves the same code out of its own absence list so it is not
             // reported twice.
-            foreach (var i in jogviszony.HuzamosTavollet.Where(ht => ht.TAVOKAZ == 1000))
+            foreach (var szuneteltetes in jogviszony.HuzamosTavollet.Where(ht => ht.TAVOKAZ == 1000))
             {               
-                if (Segedeszkoz.VanAtfedesazIdoszakokKozott(i.DATUMTOL, i.DATUMIG, KezdoDatum, VegDatum))
+                if (Segedeszkoz.VanAtfedesazIdoszakokKozott(szuneteltetes.DATUMTOL, szuneteltetes.DATUMIG, KezdoDatum, VegDatum))
                 {                    
                     // A suspension covering the whole period means no return is due at all; one
                     // that starts before the period but ends inside it only moves the start
                     // forward below.
-                    if (i.DATUMTOL <= KezdoDatum) 
+                    if (szuneteltetes.DATUMTOL <= KezdoDatum) 
                     { 
-                        if ((i.DATUMIG ?? Segedeszkoz.TavoliJovo) >= VegDatum) 
+                        if ((szuneteltetes.DATUMIG ?? Segedeszkoz.TavoliJovo) >= VegDatum) 
                         {
                             hibaLista.Add("Az egyéni vállalkozás szüneteltetése alatt nem kell 58-as bevallást benyújtania!");
                             return hibaLista.Count();
@@ -151,9 +151,9 @@ namespace Ber
                     }
                     // A suspension lying strictly inside the period would split it into two
                     // pieces, which one return cannot express, so it is rejected.
-                    if (i.DATUMTOL > KezdoDatum) 
+                    if (szuneteltetes.DATUMTOL > KezdoDatum) 
                     {
-                        if (i.DATUMIG < VegDatum)
+                        if (szuneteltetes.DATUMIG < VegDatum)
                         {
                             hibaLista.Add("Az egyéni vállalkozás szüneteltetése nem lehet rövidebb mint a bevallási periódus!");
                             return hibaLista.Count();
@@ -163,7 +163,7 @@ namespace Ber
                     // A suspension with no end date is treated as running far into the future, so
                     // the day after it never falls inside the period and the start is left
                     // unchanged.
-                    var tol = (i.DATUMIG ?? Segedeszkoz.TavoliJovo).AddDays(1);
+                    var tol = (szuneteltetes.DATUMIG ?? Segedeszkoz.TavoliJovo).AddDays(1);
                     if (tol > KezdoDatum && tol <= VegDatum)
                     {
                         KezdoDatum = tol;
@@ -171,11 +171,11 @@ namespace Ber
 
                     // When a suspension starts inside the period, the period is cut to end the day
                     // before it, and the return is later marked as type "S" through
-                    // EgyediVallakozoSzuneteltetesKezdete.
-                    var ig = i.DATUMTOL.AddDays(-1);
+                    // EgyeniVallalkozoSzuneteltetesKezdete.
+                    var ig = szuneteltetes.DATUMTOL.AddDays(-1);
                     if (ig >= KezdoDatum && ig < VegDatum)
                     {
-                        EgyediVallakozoSzuneteltetesKezdete = true;
+                        EgyeniVallalkozoSzuneteltetesKezdete = true;
                         VegDatum = ig;
                     }
                 }
@@ -187,7 +187,7 @@ namespace Ber
             
 
             // Negyedéves bejelentő esetén a bevallás périodus negyedéves legyen!
-            if (SzamfejtesVallakozo.NegyedevesBevallo(jogviszony))
+            if (SzamfejtesVallalkozo.NegyedevesBevallo(jogviszony))
             {
                 // For quarterly filers the monthly period is replaced by the whole quarter of the
                 // month, clipped to the employment's start and end dates; this overwrites any
@@ -210,7 +210,7 @@ namespace Ber
                     
             FejlecKitoltes58(ny58, false, jogviszony);
 
-            Lap58(vallalkozas, ny58, jogviszony, EgyediVallakozoSzuneteltetesKezdete);
+            Lap58(vallalkozas, ny58, jogviszony, EgyeniVallalkozoSzuneteltetesKezdete);
 
             LapNY(vallalkozas, ny58, jogviszony, szamfejtesek);
 
@@ -262,7 +262,7 @@ namespace Ber
         /// Fills the main page: the return's character, the taxpayer's personal data, the seat
         /// address, the period, the filing frequency and the return type.
         /// </summary>
-        public int Lap58(NyomtatvanyElemDictionary vallalkozas, nyomtatvany ny58, JOGVISZONY jogviszonyFO, bool EgyediVallakozoSzuneteltetesKezdete)
+        public int Lap58(NyomtatvanyElemDictionary vallalkozas, nyomtatvany ny58, JOGVISZONY jogviszonyFO, bool EgyeniVallalkozoSzuneteltetesKezdete)
         {           
             // A plain correction is marked "H"; self-revision, with or without correction, is
             // marked "O". Any other type leaves the field unset.
@@ -338,7 +338,7 @@ namespace Ber
             // Quarterly filers are "N", monthly ones "H". A quarterly small farmer is marked in
             // the under-8-million box only when neither the over-8-million nor the higher-base
             // test holds; otherwise the general farmer box is marked.
-            if (SzamfejtesVallakozo.NegyedevesBevallo(jogviszonyFO))
+            if (SzamfejtesVallalkozo.NegyedevesBevallo(jogviszonyFO))
             {
                 vallalkozas["bevallas_gyakorisag"].Value = "N";
                 if (Szamfejtes.MgOstermelo(jogviszonyFO)) 
@@ -360,7 +360,7 @@ namespace Ber
             }
             // A suspension starting inside the period wins over any company closing type; all
             // other company end types leave the field empty.
-            if (EgyediVallakozoSzuneteltetesKezdete)
+            if (EgyeniVallalkozoSzuneteltetesKezdete)
             {
                 vallalkozas["bevallas_tipus"].Value = "S";
             }
@@ -368,7 +368,7 @@ namespace Ber
             {
                 vallalkozas["bevallas_tipus"].Value = "A";
             }
-            else if (vallalat.FELVEG == Allando.FelszamolasTipus.EgyeniVallakozoTevMegszuneseE)
+            else if (vallalat.FELVEG == Allando.FelszamolasTipus.EgyeniVallalkozoTevMegszuneseE)
             {
                 vallalkozas["bevallas_tipus"].Value = "E";
             }
@@ -391,7 +391,7 @@ namespace Ber
             vallalkozas["adoazonositoNY"].Value = jogviszonyFO.SZEMELY.ADOAZON;
             vallalkozas["adoszamNY"].Value = vallalat.ADOSZAM;
 
-            if (SzamfejtesVallakozo.MasholTag(jogviszonyFO))
+            if (SzamfejtesVallalkozo.MasholTag(jogviszonyFO))
             {
                 vallalkozas["jarulekfizetes_tarsas_vallakozokent"].Value = "X";
                 vallalkozas["tarsas_vallakozas_adoszama"].Value = jogviszonyFO.MASHOLASZ;
@@ -963,7 +963,7 @@ namespace Ber
         /// </summary>
         public int Lap2(NyomtatvanyElemDictionary vallalkozas, nyomtatvany ny58, List<SZAMFEJT> szamfejtesek, int sorszam)
         {
-            bool UresnekNemKellenniKell = false;
+            bool UresnekNemKellLennie = false;
 
             SZAMFEJT szamfejtesFO = szamfejtesek.FirstOrDefault();
             if (szamfejtesFO == null) {
@@ -982,7 +982,7 @@ namespace Ber
             for (int i = 0; i < SZTAVOLok.Count() && i < 14; i++)
             {
                 // ha van SZTAVOL akkor ez a lap lesz kiírva
-                UresnekNemKellenniKell = true;
+                UresnekNemKellLennie = true;
                 vallalkozas["biztszun_kod_" + (i + 1).ToString("D2")].Value = SZTAVOLok[i].TAVOK.JOGSZABALY;
                 // A missing start day becomes the 1st of the payroll month, a missing end day its
                 // last day.
@@ -995,26 +995,26 @@ namespace Ber
             if (jogviszonyFO.GYEDMelletiMunkavegzes && (jogviszonyFO.GYEDMelletiMunkavegzesDatumTol ?? IdoszakKezdoVagyJOGVKezdet(jogviszonyFO)) <= IdoszakVegVagyJOGVVege(jogviszonyFO) &&
                 (jogviszonyFO.GYEDMelletiMunkavegzesDatumIg ?? IdoszakVegVagyJOGVVege(jogviszonyFO)) >= IdoszakKezdoVagyJOGVKezdet(jogviszonyFO))
             {
-                UresnekNemKellenniKell = true;
+                UresnekNemKellLennie = true;
                 vallalkozas["GYED_melleti_munkavegezes_tol"].Value = datumforma(Segedeszkoz.Kesobbi(IdoszakKezdoVagyJOGVKezdet(jogviszonyFO), jogviszonyFO.GYEDMelletiMunkavegzesDatumTol ?? Allando.EvElsoNapja), false);
                 vallalkozas["GYED_melleti_munkavegezes_ig"].Value = datumforma(Segedeszkoz.Korabbi(IdoszakVegVagyJOGVVege(jogviszonyFO), jogviszonyFO.GYEDMelletiMunkavegzesDatumIg ?? Allando.EvUtolsoNapja), false);
             }
             if (jogviszonyFO.GYESMelletiMunkavegzes && (jogviszonyFO.GYESMelletiMunkavegzesDatumTol ?? IdoszakKezdoVagyJOGVKezdet(jogviszonyFO)) <= IdoszakVegVagyJOGVVege(jogviszonyFO) &&
                 (jogviszonyFO.GYESMelletiMunkavegzesDatumIg ?? IdoszakVegVagyJOGVVege(jogviszonyFO)) >= IdoszakKezdoVagyJOGVKezdet(jogviszonyFO))
             {
-                UresnekNemKellenniKell = true;
+                UresnekNemKellLennie = true;
                 vallalkozas["GYES_melleti_munkavegezes_tol"].Value = datumforma(Segedeszkoz.Kesobbi(IdoszakKezdoVagyJOGVKezdet(jogviszonyFO), jogviszonyFO.GYESMelletiMunkavegzesDatumTol ?? Allando.EvElsoNapja), false);
                 vallalkozas["GYES_melleti_munkavegezes_ig"].Value = datumforma(Segedeszkoz.Korabbi(IdoszakVegVagyJOGVVege(jogviszonyFO), jogviszonyFO.GYESMelletiMunkavegzesDatumIg ?? Allando.EvUtolsoNapja), false);
             }
             if (jogviszonyFO.OrokdijMelletiMunkavegzes == true && (jogviszonyFO.OrokdijMelletiMunkavegzesDatumTol ?? IdoszakKezdoVagyJOGVKezdet(jogviszonyFO)) <= IdoszakVegVagyJOGVVege(jogviszonyFO) &&
                 (jogviszonyFO.OrokdijMelletiMunkavegzesDatumIg ?? IdoszakVegVagyJOGVVege(jogviszonyFO)) >= IdoszakKezdoVagyJOGVKezdet(jogviszonyFO))
             {
-                UresnekNemKellenniKell = true;
+                UresnekNemKellLennie = true;
                 vallalkozas["Orokdij_melleti_munkavegezes_tol"].Value = datumforma(Segedeszkoz.Kesobbi(IdoszakKezdoVagyJOGVKezdet(jogviszonyFO), jogviszonyFO.OrokdijMelletiMunkavegzesDatumTol ?? Allando.EvElsoNapja), false);
                 vallalkozas["Orokdij_melleti_munkavegezes_ig"].Value = datumforma(Segedeszkoz.Korabbi(IdoszakVegVagyJOGVVege(jogviszonyFO), jogviszonyFO.OrokdijMelletiMunkavegzesDatumIg ?? Allando.EvUtolsoNapja), false);
             }
 
-            if (UresnekNemKellenniKell == true)
+            if (UresnekNemKellLennie == true)
             {
                 vallalkozas["adoazonositoL2"].Value = jogviszonyFO.SZEMELY.ADOAZON;
                 vallalkozas["adoszamL2"].Value = vallalat.ADOSZAM;

@@ -139,7 +139,7 @@ namespace Ber
                 && (sz.EgyeniVallalkozoSZJASzamitasiMod ?? "") == (string)Allando.EgyeniSZJAFizetesModja.KATA4)
                 return false;
             if ((sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Egyeni2 || sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Ostermelo3)
-                && sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1)
+                && sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                 return false;
             if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
                 && sz.SzakmTanJarulekFizMod == (string)Allando.SzakmunkasTanJarulekFiz.NemBiztositott3 && sz.SZJAAlap == 0)

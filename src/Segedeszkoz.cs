@@ -51,7 +51,7 @@ namespace Ber
         }
 
         /// <summary>
-        /// Egyéni vállalkozónál és őstermelőnél a tulajdonos saját (Ostermelo_Vallakozo1) jogviszonya, amely a hónapban él;
+        /// Egyéni vállalkozónál és őstermelőnél a tulajdonos saját (Ostermelo_Vallalkozo1) jogviszonya, amely a hónapban él;
         /// honap: 0 a számfejtési év bármely hónapja, üres az aktuális hónap. Társas vállalkozásnál vagy ha nincs ilyen: null.
         /// </summary>
         public static JOGVISZONY EgyeniCegFoJogviszony(VALLAL v, int? honap = null)
@@ -63,7 +63,7 @@ namespace Ber
             DateTime ig = h == 0 ? Allando.EvUtolsoNapja : HonapVege(h);
             return v.SZEMELY
                 .SelectMany(s => s.JOGVISZONY)
-                .Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+                .Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
                     && VanAtfedesazIdoszakokKozott(j.BELEPES, j.KILEPES, tol, ig))
                 .OrderByDescending(j => j.BELEPES)
                 .FirstOrDefault();
@@ -86,7 +86,7 @@ namespace Ber
             return TeljesNev(sz.JOGVISZONY.SZEMELY, NevTipus.Mostani);
         }
 
-        public static string TeljesNevEltarott(ELTARTOTT e, NevTipus t)
+        public static string TeljesNevEltartott(ELTARTOTT e, NevTipus t)
         {
             return NevOsszefuz(null, e.VEZNEV, e.UTONEV);
         }

@@ -41,9 +41,9 @@ namespace Ber
     {
         protected static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(Szamfejtes));
 
-        public static readonly List<string> VallakozoJellegek = new List<string>
+        public static readonly List<string> VallalkozoJellegek = new List<string>
         {
-            Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
+            Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
         };
 
         public static readonly List<string> AlkalmazottJellegek = new List<string>
@@ -61,7 +61,7 @@ namespace Ber
 
         public static readonly List<string> EgyszerusitettJellegek = new List<string>
         {
-            Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6
+            Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6
         };
 
         /// <summary>
@@ -360,7 +360,7 @@ namespace Ber
             return SzakkepzesiKedvezmeny(szDB.KutatokUtaniKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }
 
-        protected bool SzakkepzesiHozzajarulas_VedettKoryKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
+        protected bool SzakkepzesiHozzajarulas_VedettKoruKedv(ref decimal? Kedvezmeny, decimal BruttoAlap)
         {
             return SzakkepzesiKedvezmeny(szDB.VedettKoruKedvOsszeg, ref Kedvezmeny, BruttoAlap);
         }

@@ -73,11 +73,11 @@ namespace Ber
 
         public static bool VanAranyosSzolgalatiIdoSzamitas(SZAMFEJT sz, DateTime kezdet, DateTime veg)
         {
-            bool ToBeChanged;
+            bool vanAranyosSzamitas;
             // The old and new rules differ only in which base is tested.
             if (Szamfejtes.RegiTbJSzerintS(sz))
             {
-                ToBeChanged = false;
+                vanAranyosSzamitas = false;
                 // The base is scaled to the window before it is compared with the reduced limit.
                 decimal JarulekAlap = (BerArany(kezdet, veg, sz) * sz.NyugdijJarulekAlap).Kerekit();//Az alap a vizsgált hónap táppénz napjai alapján
                 // Unpaid absences count if they overlap the window by day of month. Only the day
@@ -97,12 +97,12 @@ namespace Ber
 
                 if (JarulekAlap < HatarErtek)
                 {
-                    ToBeChanged = true;
+                    vanAranyosSzamitas = true;
                 }
             }
             else
             {
-                ToBeChanged = false;
+                vanAranyosSzamitas = false;
                 decimal JarulekAlap = (BerArany(kezdet, veg, sz) * sz.TbJarulekAlap).Kerekit();//Az alap a vizsgált hónap táppénz napjai alapján
                 decimal FiktivNapok = sz.SZTAVOL.Where(t => t.FIZETETT == false &&
                                                            t.IG >= kezdet.Day &&
@@ -116,19 +116,19 @@ namespace Ber
 
                 if (JarulekAlap < HatarErtek)
                 {
-                    ToBeChanged = true;
+                    vanAranyosSzamitas = true;
                 }
             }
 
-            return ToBeChanged;
+            return vanAranyosSzamitas;
         }
 
         public bool VanTavolletAtfedes()
         {
             // True also when an absence falls outside the period's days, not only when two
             // absences overlap.
-            var az = szDB.SZTAVOL.OrderBy(t => t.TOL).ToList();
-            foreach (var t in az)
+            var tavolletek = szDB.SZTAVOL.OrderBy(t => t.TOL).ToList();
+            foreach (var t in tavolletek)
             {
                 if (t.TOL < szamfejtesKezdet.Day)
                 {
@@ -148,7 +148,7 @@ namespace Ber
                 }
                 else
                 {
-                    foreach (var q in az)
+                    foreach (var q in tavolletek)
                     {
                         // Reference comparison skips comparing an absence with itself. Two
                         // identical separate records still count as an overlap.

@@ -252,12 +252,12 @@ namespace Ber
         }
         public static bool EgyeniVallalkozoSajatmaga(SZAMFEJT szDB)
         {
-            return szDB.VallalatTipus == Allando.VallalkozasTipusa.Egyeni2 && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1;
+            return szDB.VallalatTipus == Allando.VallalkozasTipusa.Egyeni2 && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1;
         }
         public static bool EgyeniVallalkozoSajatmaga(JOGVISZONY jogviszony)
         {
             if (jogviszony == null) return false;
-            return jogviszony.SZEMELY.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 && jogviszony.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1;
+            return jogviszony.SZEMELY.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 && jogviszony.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1;
         }
 
         public bool Atalanyadozo()
@@ -282,22 +282,22 @@ namespace Ber
             List<string> lista = new List<string>();
             // The shared static lists are returned as they are, not copies, so a caller that
             // modifies the result alters them for every later call.
-            if (tipus == Tipus.Vallalkozo) lista = VallakozoJellegek;
+            if (tipus == Tipus.Vallalkozo) lista = VallalkozoJellegek;
             else if (tipus == Tipus.Alkalmazott) lista = AlkalmazottJellegek;
             else if (tipus == Tipus.Egyeb) lista = EgyebJellegek;
             else if (tipus == Tipus.Egyszerusitett) lista = EgyszerusitettJellegek;
             return lista;
         }
 
-        public static string JellegekTipusbolSQL(Tipus? tipus, bool kellAND, bool jogviszonthoz)
+        public static string JellegekTipusbolSQL(Tipus? tipus, bool kellAND, bool jogviszonyhoz)
         {
             string s = "";
             // A null type yields an empty string with no AND prefix, so the filter can be appended
             // unconditionally.
             if (tipus == null) return s;
             string jogviszonySzavak = "SZAMFEJT.FOGJEL";
-            if (jogviszonthoz) jogviszonySzavak = "JOGVISZONY.FoglalkozasJellege";
-            if (tipus == Tipus.Vallalkozo) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 + "'";
+            if (jogviszonyhoz) jogviszonySzavak = "JOGVISZONY.FoglalkozasJellege";
+            if (tipus == Tipus.Vallalkozo) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 + "'";
             else if (tipus == Tipus.Alkalmazott)
             {
                 s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.Alkalmazott2 + "'";
@@ -306,7 +306,7 @@ namespace Ber
                 s += " OR " + jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4 + "'";
             }
             else if (tipus == Tipus.Egyeb) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.Egyeb5 + "'";
-            else if (tipus == Tipus.Egyszerusitett) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 + "'";
+            else if (tipus == Tipus.Egyszerusitett) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 + "'";
             // The alternatives are wrapped in parentheses so the OR terms of the employee type do
             // not combine with a preceding AND clause.
             string Sqls = (kellAND ? " AND" : "") + " ( " + s + ") ";
@@ -317,7 +317,7 @@ namespace Ber
         {
             if (AlkalmazottJellegek.Contains(jelleg)) return Tipus.Alkalmazott;
             if (EgyebJellegek.Contains(jelleg)) return Tipus.Egyeb;
-            if (VallakozoJellegek.Contains(jelleg)) return Tipus.Vallalkozo;
+            if (VallalkozoJellegek.Contains(jelleg)) return Tipus.Vallalkozo;
             if (EgyszerusitettJellegek.Contains(jelleg)) return Tipus.Egyszerusitett;
             // Unrecognised values are logged and then treated as simplified employment instead of
             // throwing, so callers always get a type.
@@ -351,7 +351,7 @@ namespace Ber
             {
                 b = szDB.EgyeniVallalkozoSZJASzamitasiMod == Allando.EgyeniSZJAFizetesModja.KATA4;
             }
-            else b = szDB.KATA && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1;
+            else b = szDB.KATA && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1;
             return b;
         }
 
@@ -421,7 +421,7 @@ namespace Ber
             if (!MgOstermelo()) return false;
             // A producer who chose the higher base is excluded before the above-8-million flag is
             // checked, so the two normal-base checks never both return true.
-            if (szDB.JOGVISZONY.OstermeloMAgasabbAlapotValasztott(honap)) return false;
+            if (szDB.JOGVISZONY.OstermeloMagasabbAlapotValasztott(honap)) return false;
             if (szDB.JOGVISZONY.OSTNEMH == true) return false;
             return true;
         }
@@ -434,14 +434,14 @@ namespace Ber
         public static bool MgOstermeloMagasabbAlap(SZAMFEJT sz)
         {
             if (!MgOstermelo(sz)) return false;
-            if (sz.JOGVISZONY.OstermeloMAgasabbAlapotValasztott(sz.IDOSZAK)) return true;
+            if (sz.JOGVISZONY.OstermeloMagasabbAlapotValasztott(sz.IDOSZAK)) return true;
             return false;
         }
 
         public static bool MgOstermeloMagasabbAlap(JOGVISZONY j, int honap)
         {
             if (!MgOstermelo(j)) return false;
-            if (j.OstermeloMAgasabbAlapotValasztott(honap)) return true;
+            if (j.OstermeloMagasabbAlapotValasztott(honap)) return true;
             return false;
         }
 
@@ -469,12 +469,12 @@ namespace Ber
             if (!MgOstermelo()) return false;
             // Same ordering as the below-threshold check: choosing the higher base overrides the
             // threshold flag.
-            if (szDB.JOGVISZONY.OstermeloMAgasabbAlapotValasztott(honap)) return false;
+            if (szDB.JOGVISZONY.OstermeloMagasabbAlapotValasztott(honap)) return false;
             if (szDB.JOGVISZONY.OSTNEMH == true) return true;
             return false;
         }
 
-        public bool MgOstermeloEsFoglalkoztattottai()
+        public bool MgOstermeloEsFoglalkoztatottjai()
         {
             if (szDB.VallalatTipus == Allando.VallalkozasTipusa.Ostermelo3) return true;
             return false;
@@ -492,13 +492,13 @@ namespace Ber
 
         public static bool MgOstermelo(JOGVISZONY j)
         {
-            if (j.SZEMELY.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3 && j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1) return true;
+            if (j.SZEMELY.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3 && j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1) return true;
             return false;
         }
 
         public static bool MgOstermelo(SZAMFEJT sz)
         {
-            if (sz.VallalatTipus == Allando.VallalkozasTipusa.Ostermelo3 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1) return true;
+            if (sz.VallalatTipus == Allando.VallalkozasTipusa.Ostermelo3 && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1) return true;
             return false;
         }
 

@@ -37,14 +37,14 @@ namespace Ber
             decimal Osszeg = 0;
 
             // ez nem lehet bejövő paraméter, mert mindig a dátumnak megfelelően határozzuk meg
-            decimal NapiMunkaidoPerces = NapiMunkaido(datum);
+            decimal NapiMunkaidoOra = NapiMunkaido(datum);
 
             decimal Havi = szDB.JOGVISZONY.HaviberIdopontban(datum) ?? 0;
             decimal Ora = szDB.JOGVISZONY.OraberIdopontban(datum) ?? 0;
 
 
             // egyszerűsített foglalkoztatottra más van
-            if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 // For this employment type only this absence code gets a value; every other code
                 // returns 0 without reaching the supplements or the multipliers below.
@@ -66,9 +66,9 @@ namespace Ber
                 }
                 else if (tavolletAzon == 22)
                 {
-                    // Scales with the daily working time: with NapiMunkaidoPerces = 480 the factor
-                    // is 480 * 5 / 40 = 60, so the result is 1160 * 60 = 69600.
-                    Osszeg = 1160m * (NapiMunkaidoPerces * 5 / 40);
+                    // Scales with the daily working time: with NapiMunkaidoOra = 8 the factor
+                    // is 8 * 5 / 40 = 1, so the result is 1160.
+                    Osszeg = 1160m * (NapiMunkaidoOra * 5 / 40);
                 }
 
                 return Osszeg;
@@ -158,7 +158,7 @@ namespace Ber
 
                             // For hourly pay the daily base is the hourly rate times the daily
                             // working time of that date.
-                            Osszeg = Ora * (decimal)NapiMunkaidoPerces;
+                            Osszeg = Ora * (decimal)NapiMunkaidoOra;
 
                             break;
                         }
@@ -192,18 +192,18 @@ namespace Ber
 
                                 // Arra is számolunk potlékokat amit még a programba még nem visznek fel
                                 // alap nem jár!
-                                decimal MuszakEssEjaszakaiPotlek, UgyeletiPotlek, VasarNapiPotlek, EgyebPotlek, TeljesitmenyBer, AlapBerTipus;
+                                decimal MuszakEsEjszakaiPotlek, UgyeletiPotlek, VasarNapiPotlek, EgyebPotlek, TeljesitmenyBer, AlapBerTipus;
                                 // Each out value is an amount per hour averaged over the past six
                                 // months. Multiplying by the daily working time turns it into a
                                 // daily addition.
-                                this.TavolletiDijBerpotlekUtan(out MuszakEssEjaszakaiPotlek, out UgyeletiPotlek, out VasarNapiPotlek, out EgyebPotlek, out TeljesitmenyBer, out AlapBerTipus);
+                                this.TavolletiDijBerpotlekUtan(out MuszakEsEjszakaiPotlek, out UgyeletiPotlek, out VasarNapiPotlek, out EgyebPotlek, out TeljesitmenyBer, out AlapBerTipus);
 
-                                Osszeg = Osszeg + NapiMunkaidoPerces * MuszakEssEjaszakaiPotlek;
-                                Osszeg = Osszeg + NapiMunkaidoPerces * UgyeletiPotlek;
-                                Osszeg = Osszeg + NapiMunkaidoPerces * VasarNapiPotlek;
-                                Osszeg = Osszeg + NapiMunkaidoPerces * EgyebPotlek;
-                                Osszeg = Osszeg + NapiMunkaidoPerces * TeljesitmenyBer;
-                                Osszeg = Osszeg + NapiMunkaidoPerces * AlapBerTipus;
+                                Osszeg = Osszeg + NapiMunkaidoOra * MuszakEsEjszakaiPotlek;
+                                Osszeg = Osszeg + NapiMunkaidoOra * UgyeletiPotlek;
+                                Osszeg = Osszeg + NapiMunkaidoOra * VasarNapiPotlek;
+                                Osszeg = Osszeg + NapiMunkaidoOra * EgyebPotlek;
+                                Osszeg = Osszeg + NapiMunkaidoOra * TeljesitmenyBer;
+                                Osszeg = Osszeg + NapiMunkaidoOra * AlapBerTipus;
                             }
                             break;
                         }
@@ -220,7 +220,7 @@ namespace Ber
                 }
                 else
                 {
-                    Osszeg = szDB.KeziTavolletiDijOrara * NapiMunkaidoPerces;
+                    Osszeg = szDB.KeziTavolletiDijOrara * NapiMunkaidoOra;
                 }
             }
 
@@ -235,7 +235,7 @@ namespace Ber
                 {
                     Osszeg = Osszeg * 70 / 100;
                 }
-                else if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+                else if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 {
                     Osszeg = Osszeg * 70 / 100;
                 }
@@ -276,20 +276,20 @@ namespace Ber
         /// <summary>
         /// Gyed, szülési és betegszabadság esetén alkalmazott berpótlékok
         /// </summary>
-        /// <param name="MuszakEsEjaszakaiPotlekUtan"></param>
+        /// <param name="MuszakEsEjszakaiPotlekUtan"></param>
         /// <param name="UgyeletiPotlekUtan"></param>
         /// <param name="VasarnapiPotlekUtan"></param>
         /// <param name="EgyebPotlekUtan"></param>
         /// <param name="TeljesitmenyberUtan"></param>
         private void TavolletiDijBerpotlekUtan(
-            out decimal MuszakEsEjaszakaiPotlekUtan,
+            out decimal MuszakEsEjszakaiPotlekUtan,
             out decimal UgyeletiPotlekUtan,
             out decimal VasarnapiPotlekUtan,
             out decimal EgyebPotlekUtan,
             out decimal TeljesitmenyberUtan,
             out decimal AlapberTipusUtan)
         {
-            MuszakEsEjaszakaiPotlekUtan = 0;
+            MuszakEsEjszakaiPotlekUtan = 0;
             UgyeletiPotlekUtan = 0;
             VasarnapiPotlekUtan = 0;
             EgyebPotlekUtan = 0;
@@ -464,11 +464,11 @@ namespace Ber
             // És akkor számfejtjük a potlékokat
             if (OraSzom != 0 && MuszakiEjszakaiPotlekOra >= Tavollet10VONOraelen * 0.3m)
             {
-                MuszakEsEjaszakaiPotlekUtan = MuszakiEjszakaiPotlekOsszeg / OraSzom;
+                MuszakEsEjszakaiPotlekUtan = MuszakiEjszakaiPotlekOsszeg / OraSzom;
             }
             else
             {
-                MuszakEsEjaszakaiPotlekUtan = 0;
+                MuszakEsEjszakaiPotlekUtan = 0;
             }
 
             // Average on-call hours per counted month must reach 96. OraSzom != 0 implies at least
@@ -544,10 +544,10 @@ namespace Ber
             // ezt még el kell osztani a havi munkaórák számával
             if (AlapberTipusUtan != 0)
             {
-                decimal evesMunkaido = this.LehetsegesHaviMunkaorakCegesNaptarbol(Segedeszkoz.HonapEleje(), Segedeszkoz.HonapVege());
-                if (evesMunkaido != 0)
+                decimal haviMunkaido = this.LehetsegesHaviMunkaorakCegesNaptarbol(Segedeszkoz.HonapEleje(), Segedeszkoz.HonapVege());
+                if (haviMunkaido != 0)
                 {
-                    AlapberTipusUtan = AlapberTipusUtan / evesMunkaido;
+                    AlapberTipusUtan = AlapberTipusUtan / haviMunkaido;
                 }
             }
         }
@@ -626,11 +626,11 @@ namespace Ber
                 // A quarter of the monthly pay is given per started week. With HaviBer 100000 and
                 // 5 started weeks that is 125000.
                 decimal SzakmunkasHavidij = szDB.HaviBer / 4 * HanyHetretSzamolunk;
-                DateTime HetKedd = Segedeszkoz.HetEleje(kezdet);
+                DateTime HetHetfo = Segedeszkoz.HetEleje(kezdet);
 
                 for (int i = 0; i < HanyHetretSzamolunk; i++)
                 {
-                    DateTime HetVasarap = HetKedd.AddDays(6);
+                    DateTime HetVasarnap = HetHetfo.AddDays(6);
                     foreach (SZTAVOL item in this.szDB.SZTAVOL.Where(t => t.TAVOKAZ == 41 || t.TAVOKAZ == 11))
                     {
                         // A missing TOL or IG falls back to day 1, and the dates are built from
@@ -638,17 +638,17 @@ namespace Ber
                         DateTime TavStart = new DateTime(Globalis.SzamfejtesiEvInt, Globalis.AktualisHonapInt, item.TOL ?? 1);
                         DateTime TavVege = new DateTime(Globalis.SzamfejtesiEvInt, Globalis.AktualisHonapInt, item.IG ?? 1);
 
-                        if (Segedeszkoz.VanAtfedesazIdoszakokKozott(HetKedd, HetVasarap, TavStart, TavVege))
+                        if (Segedeszkoz.VanAtfedesazIdoszakokKozott(HetHetfo, HetVasarnap, TavStart, TavVege))
                         {
 
                             //Van tavollet
-                            int MunkanapokSzakmMegkezdottHet = Szamfejtes.MunkanapokSzamaCegesNaptarbol(Segedeszkoz.Kesobbi(HetKedd, kezdet),
-                                                                                            Segedeszkoz.Korabbi(HetVasarap, veg));
+                            int MunkanapokSzakmMegkezdottHet = Szamfejtes.MunkanapokSzamaCegesNaptarbol(Segedeszkoz.Kesobbi(HetHetfo, kezdet),
+                                                                                            Segedeszkoz.Korabbi(HetVasarnap, veg));
                             if (MunkanapokSzakmMegkezdottHet > 0)
                             {
 
-                                int MunkanapokGyed = Szamfejtes.MunkanapokSzamaCegesNaptarbol(Segedeszkoz.Kesobbi(HetKedd, TavStart),
-                                                                                                Segedeszkoz.Korabbi(HetVasarap, TavVege));
+                                int MunkanapokGyed = Szamfejtes.MunkanapokSzamaCegesNaptarbol(Segedeszkoz.Kesobbi(HetHetfo, TavStart),
+                                                                                                Segedeszkoz.Korabbi(HetVasarnap, TavVege));
 
                                 decimal Kedvezmeny = 7848.750m;
 
@@ -664,7 +664,7 @@ namespace Ber
 
                     }
 
-                    HetKedd = HetKedd.AddDays(7);
+                    HetHetfo = HetHetfo.AddDays(7);
                 }
 
 
@@ -898,7 +898,7 @@ namespace Ber
                 TobbKedvezmeny++;
             }
 
-            if (this.SzakkepzesiHozzajarulas_VedettKoryKedv(ref Kedvezmeny, AlapArany))
+            if (this.SzakkepzesiHozzajarulas_VedettKoruKedv(ref Kedvezmeny, AlapArany))
             {
                 TobbKedvezmeny++;
             }

@@ -373,7 +373,7 @@ namespace Ber
             }
             return d;
         }
-        protected virtual decimal LedolgozottOrakSzamaNapon(int honapNaja, bool egyediNaptarSzamit)
+        protected virtual decimal LedolgozottOrakSzamaNapon(int honapNapja, bool egyediNaptarSzamit)
         {
             decimal d = 0;
             // A single & is used, so both sides are evaluated; the hourly record is used only when
@@ -381,7 +381,7 @@ namespace Ber
             if (szDB.NORA != null & egyediNaptarSzamit)
             {
                 var properties = typeof(NORA).GetProperties(BindingFlags.Public | BindingFlags.Instance);
-                PropertyInfo no = properties.FirstOrDefault(p => p.Name == "N" + honapNaja);
+                PropertyInfo no = properties.FirstOrDefault(p => p.Name == "N" + honapNapja);
                 if (no != null)
                 {
                     decimal n = (decimal?)no.GetValue(szDB.NORA, null) ?? 0;
@@ -390,14 +390,14 @@ namespace Ber
             }
             else
             {
-                honapNaja--;
+                honapNapja--;
                 if (szDB.KozfoglMunkszunDijazas == true && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
                 {
-                    if (NemFizetettTavolletNaptar.Napok[honapNaja] == "" && (FizetettTavolletNaptar.Napok[honapNaja] == "" || FizetettTavolletNaptar.Napok[honapNaja] == "FÜNN") && (NaptipusNaptar.Napok[honapNaja] == "M" || FizetettTavolletNaptar.Napok[honapNaja] == "FÜNN"))
-                        d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNaja + 1));
+                    if (NemFizetettTavolletNaptar.Napok[honapNapja] == "" && (FizetettTavolletNaptar.Napok[honapNapja] == "" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN") && (NaptipusNaptar.Napok[honapNapja] == "M" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN"))
+                        d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
                 }
-                else if (NemFizetettTavolletNaptar.Napok[honapNaja] == "" && FizetettTavolletNaptar.Napok[honapNaja] == "" && NaptipusNaptar.Napok[honapNaja] == "M")
-                    d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNaja + 1));
+                else if (NemFizetettTavolletNaptar.Napok[honapNapja] == "" && FizetettTavolletNaptar.Napok[honapNapja] == "" && NaptipusNaptar.Napok[honapNapja] == "M")
+                    d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
             }
             return d;
         }
@@ -412,9 +412,9 @@ namespace Ber
                 d = szDB.OraBer;
             else
             {
-                decimal max = Segedeszkoz.OsszefuzBer(szDB.JOGVISZONY, SzamfejtesVeg, SzamfejtesVeg).First().Ertek;
-                decimal b = szDB.SZBERPOT.Where(szb => szb.TulorabaSzamit).Sum(szb => szb.Osszeg) ?? 0;
-                decimal hatarido = max + b;
+                decimal haviBer = Segedeszkoz.OsszefuzBer(szDB.JOGVISZONY, SzamfejtesVeg, SzamfejtesVeg).First().Ertek;
+                decimal tulorabaSzamitoPotlek = szDB.SZBERPOT.Where(szb => szb.TulorabaSzamit).Sum(szb => szb.Osszeg) ?? 0;
+                decimal haviAlap = haviBer + tulorabaSzamitoPotlek;
                 if (Tulora100AlattAltMunkarend)
                 {
                     // Zero weekly hours give a rate of 0 instead of dividing by zero.
@@ -422,16 +422,16 @@ namespace Ber
                         d = 0;
                     else
                     {
-                        decimal eleji = hatarido / (szDB.MunkanapokSzamaCeges * NapiMunkaido());
+                        decimal eleji = haviAlap / (szDB.MunkanapokSzamaCeges * NapiMunkaido());
                         // 174 is used as the monthly hours at 40 hours a week, scaled to the
                         // actual weekly hours; e.g. 348000 / 174 * 40 / 20 = 4000.
-                        decimal vegi = hatarido / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
+                        decimal vegi = haviAlap / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
                         if (mSzorzo <= 1) d = eleji;
                         else d = (eleji + vegi * (mSzorzo - 1)) / mSzorzo;
                     }
                 }
                 else if (szDB.HETIMIDO == 0) d = 0;
-                else d = hatarido / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
+                else d = haviAlap / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
             }
             
             // The rate is rounded to 2 decimals.

@@ -3,7 +3,7 @@ namespace Ber
     /// <summary>
     /// Egyéni vállalkozók (58-as bevallás) jogviszonyának jellemzői.
     /// </summary>
-    public class SzamfejtesVallakozo
+    public class SzamfejtesVallalkozo
     {
         /// <summary>Igaz, ha a vállalkozó negyedévente ad bevallást (JOGVISZONY.NEGYEDEVES).</summary>
         public static bool NegyedevesBevallo(JOGVISZONY j)
