@@ -20,7 +20,7 @@ namespace Ber
         {
             // Simplified employment, developmental employment and a company taxed employee-style
             // under 56/A get no 04/05 entries.
-            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
+            if (sz.FOGJEL == Ber.Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 return;
             }
@@ -101,8 +101,8 @@ namespace Ber
             decimal kilepo2_koltsegter_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo2_koltsegter_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "2")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "2")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo2_koltsegter_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "2")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "2")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo2_koltsegter_E"].ValueD_Ures += kilepo2_koltsegter_E_;
             }
             // The declaration code and D are written only when the row has content, either from
@@ -132,8 +132,8 @@ namespace Ber
             decimal kilepo3_kulszolg_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo3_kulszolg_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "3")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "3")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo3_kulszolg_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "3")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "3")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo3_kulszolg_E"].ValueD_Ures += kilepo3_kulszolg_E_;
             }
             if (szem["kilepo3_kulszolg_B"].ValueD != 0 || szem["kilepo3_kulszolg_D"].ValueD != 0 || kilepo3_kulszolg_D_ != 0)
@@ -155,8 +155,8 @@ namespace Ber
             decimal kilepo4_masberjov_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo4_masberjov_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "4")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "4")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo4_masberjov_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "4")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "4")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo4_masberjov_E"].ValueD_Ures += kilepo4_masberjov_E_;
             }
 
@@ -170,11 +170,11 @@ namespace Ber
             decimal kilepo5_nemonnallo_ber_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo5_nemonnallo_ber_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "5")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "5")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo5_nemonnallo_ber_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "5")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "5")).Sum(e => (decimal?)e.Osszeg) ?? 0);
             }
             // EXTRA: ha vállalkozó magánszemély nyilatkozik számfejtésben
-            if (sz.FOGJEL == (string)Ber.Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL == Ber.Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1)
             {
                 // The allowance sum is added back here, because OsszevontAdoAlap is paired with it
                 // everywhere else in this method as well.
@@ -210,8 +210,8 @@ namespace Ber
             decimal kilepo6_nemonnallo_kolts_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo6_nemonnallo_kolts_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "6")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "6")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo6_nemonnallo_kolts_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "6")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "6")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo6_nemonnallo_kolts_E"].ValueD_Ures += kilepo6_nemonnallo_kolts_E_;
             }
             if (szem["kilepo6_nemonnallo_kolts_B"].ValueD != 0 || szem["kilepo6_nemonnallo_kolts_D"].ValueD != 0 || kilepo6_nemonnallo_kolts_D_ != 0)
@@ -243,8 +243,8 @@ namespace Ber
             decimal kilepo7_onnallo_tev_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo7_onnallo_tev_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "7" || (string)e.AdatlapSor == "701" || (string)e.AdatlapSor == "702" || (string)e.AdatlapSor == "703" || (string)e.AdatlapSor == "704" || (string)e.AdatlapSor == "705")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "7" || (string)e.AdatlapSor == "701" || (string)e.AdatlapSor == "702" || (string)e.AdatlapSor == "703" || (string)e.AdatlapSor == "704" || (string)e.AdatlapSor == "705")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo7_onnallo_tev_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "7" || e.AdatlapSor == "701" || e.AdatlapSor == "702" || e.AdatlapSor == "703" || e.AdatlapSor == "704" || e.AdatlapSor == "705")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "7" || e.AdatlapSor == "701" || e.AdatlapSor == "702" || e.AdatlapSor == "703" || e.AdatlapSor == "704" || e.AdatlapSor == "705")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo7_onnallo_tev_E"].ValueD_Ures += kilepo7_onnallo_tev_E_;
             }
             if (szem["kilepo7_onnallo_tev_B"].ValueD != 0 || szem["kilepo7_onnallo_tev_D"].ValueD != 0 || kilepo7_onnallo_tev_D_ != 0)
@@ -294,8 +294,8 @@ namespace Ber
             decimal Kilepo702_EUKepvi_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                Kilepo702_EUKepvi_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "702")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "702")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                Kilepo702_EUKepvi_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "702")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "702")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["Kilepo702_EUKepvi_E"].ValueD_Ures += Kilepo702_EUKepvi_E_;
             }
 
@@ -325,8 +325,8 @@ namespace Ber
             decimal Kilepo703_OnkKepvi_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                Kilepo703_OnkKepvi_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "703")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "703")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                Kilepo703_OnkKepvi_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "703")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "703")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["Kilepo703_OnkKepvi_E"].ValueD_Ures += Kilepo703_OnkKepvi_E_;
             }
 
@@ -354,8 +354,8 @@ namespace Ber
             decimal kilepo704_Konyvv_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                kilepo704_Konyvv_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "704")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "704")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                kilepo704_Konyvv_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "704")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "704")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["Kilepo704_Konyvv_E"].ValueD_Ures += kilepo704_Konyvv_E_;
             }
 
@@ -383,8 +383,8 @@ namespace Ber
             decimal Kilepo705_Szerz_E_ = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                Kilepo705_Szerz_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "705")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "705")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                Kilepo705_Szerz_E_ = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "705")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "705")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["Kilepo705_Szerz_E"].ValueD_Ures += Kilepo705_Szerz_E_;
             }
 
@@ -423,8 +423,8 @@ namespace Ber
             decimal KILEP16_E = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                KILEP16_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "16")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "16")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                KILEP16_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "16")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "16")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo16_kettosado_kizar_E"].ValueD_Ures += KILEP16_E;
             }
             // D on rows 16 and 17 is added whether or not it is zero. These rows carry no
@@ -447,8 +447,8 @@ namespace Ber
             decimal KILEP17_E = 0;
             if (sz.Anya4GyermekSZJAKedvOsszegSum > 0)
             {
-                KILEP17_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "17")).Sum(e => (decimal?)e.Adoalap) ?? 0)
-                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && ((string)e.AdatlapSor == "17")).Sum(e => (decimal?)e.Osszeg) ?? 0);
+                KILEP17_E = (szej.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "17")).Sum(e => (decimal?)e.Adoalap) ?? 0)
+                    + (sznemrend.Where(e => !e.Anyak4GyermekNEMErvenyesitheto && (e.AdatlapSor == "17")).Sum(e => (decimal?)e.Osszeg) ?? 0);
                 szem["kilepo17_kettosado_hiany_E"].ValueD_Ures += KILEP17_E;
             }
             szem["kilepo17_kettosado_hiany_D"].ValueD_Ures += KILEP17;
@@ -502,7 +502,7 @@ namespace Ber
                     szem["egyeb_jovedlem_figyelembevett"].ValueD += fcekan;
                 }
                 else
-                if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
+                if (sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
                 {
                     // For an apprentice, the tax-exempt amount is taken off before rounding. For
                     // example, 120000 minus 100000 exempt puts 20000 into other income. A result
@@ -518,15 +518,13 @@ namespace Ber
                 else
                 if (sz.HallgatoiMunkaszerzodes)
                 {
-                    decimal fcekan3 = fcekan.Kerekit();
-                    szem["osszevont_adoalap_berjovedelem"].ValueD_Ures += fcekan3;
+                    szem["osszevont_adoalap_berjovedelem"].ValueD_Ures += fcekan.Kerekit();
                     szem["osszevont_adoalap_berjovedelem_E"].ValueD_Ures += fcekan_E;
                 }
                 else
                 if (sz.SzakkepzesiSzerzodes)
                 {
-                    decimal fcekan3 = fcekan.Kerekit();
-                    szem["osszevont_adoalap_berjovedelem"].ValueD_Ures += fcekan3;
+                    szem["osszevont_adoalap_berjovedelem"].ValueD_Ures += fcekan.Kerekit();
                     szem["osszevont_adoalap_berjovedelem_E"].ValueD_Ures += fcekan_E;
                 }
                 else if (Ber.Szamfejtes.TBJ56ASzerint())
@@ -602,7 +600,6 @@ namespace Ber
             {
                 szem["csaladi_kedvezmeny"].ValueD += sz.EltartottKedvezmenyErteke.Kerekit();
                 decimal Maximum;
-                Maximum = 0;
                 Ber.Szamfejtes.CsaladiKedvezmenyMaximuma(out Maximum, sz);
                 szem["csaladi_kedvezmeny_keret"].ValueD += Maximum;
 

@@ -19,9 +19,9 @@ namespace Ber
 
             // Apprentices only get a sheet when termination falls inside the payroll period or an
             // unpaid absence is recorded. They never reach the general path below.
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
             {
-                if (sz.SzakmTanJarulekFizMod == (string)Allando.SzakmunkasTanJarulekFiz.NemBiztositott3
+                if (sz.SzakmTanJarulekFizMod == Allando.SzakmunkasTanJarulekFiz.NemBiztositott3
                     && !szem["szocho_tanuloszer_osszeg"].KiVanToltve)
                     return;
 
@@ -60,11 +60,11 @@ namespace Ber
             }
 
             // Egyeb civil eseten kell foglalkoztatasi jogviszony
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Egyeb5)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Egyeb5)
             {
                 // Only the first SZEJUT entry is considered.
                 var egyebJut = sz.SZEJUT.FirstOrDefault();
-                if (egyebJut != null && egyebJut.SzamitasiMod == (string)Allando.EgyebjutSzamitasiMod.Osszevon1)
+                if (egyebJut != null && egyebJut.SzamitasiMod == Allando.EgyebjutSzamitasiMod.Osszevon1)
                 {
                     if (egyebJut.EgyeniJarulekKoteles)
                     {
@@ -81,20 +81,20 @@ namespace Ber
             }
 
             // Egyszerusitett foglalkoztatas nem kell 08 bejelentes
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
 
             // All not-insured conditions must be set before the flag is read back on the next
             // line.
-            if (sz.FOGMOD == (string)Allando.FoglalkoztatasModja.KulfoldiSZMentes4) szem["nem_biztositott"].Value = "X";
+            if (sz.FOGMOD == Allando.FoglalkoztatasModja.KulfoldiSZMentes4) szem["nem_biztositott"].Value = "X";
             if (sz.TbjszerintNemBiztositott == true) szem["nem_biztositott"].Value = "X";
             if (Szamfejtes.Nyugdijas(sz,false)) szem["nem_biztositott"].Value = "X";
             if (sz.AlkMinAzonosito=="900") szem["nem_biztositott"].Value = "X";
 
             var NemBiztositott = szem["nem_biztositott"].Value=="X";
 
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
-                    && sz.FOGMOD == (string)Allando.FoglalkoztatasModja.Nyugdijas3
-                    && vallalat.VTIPUS!=(string)Allando.VallalkozasTipusa.Ostermelo3
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1
+                    && sz.FOGMOD == Allando.FoglalkoztatasModja.Nyugdijas3
+                    && vallalat.VTIPUS!=Allando.VallalkozasTipusa.Ostermelo3
                     && Segedeszkoz.OsszefuzFEOR(sz.JOGVISZONY, sz.SzamfejtesKezdet, sz.SzamfejtesVeg).Count == 0
                 )
                 return;
@@ -166,7 +166,7 @@ namespace Ber
             if (Szamfejtes.TipusJellegbol(sz.FOGJEL) == Szamfejtes.Tipus.Alkalmazott && SzamfejtesAlkalmazott.NemKellAlkalmazniMinimumJarulekAlapot(sz))
             {
                 // "1" is written for the GYEDGYES1 reason and "2" for any other reason.
-                if (sz.JOGVISZONY.JarulekFizAlsoHatarNemAlkalmazottOk == (string)Allando.JarulekFizAlsoHatarNemAlkOk.GYEDGYES1)
+                if (sz.JOGVISZONY.JarulekFizAlsoHatarNemAlkalmazottOk == Allando.JarulekFizAlsoHatarNemAlkOk.GYEDGYES1)
                     szem["tbj_minjar_nemkellalkalmazni"].Value = "1";
                 else
                     szem["tbj_minjar_nemkellalkalmazni"].Value = "2";
@@ -207,7 +207,7 @@ namespace Ber
             if (Szamfejtes.JellegekTipusbol(Szamfejtes.Tipus.Alkalmazott).Contains(sz.FOGJEL) || Szamfejtes.JellegekTipusbol(Szamfejtes.Tipus.Egyszerusitett).Contains(sz.FOGJEL) || (Szamfejtes.JellegekTipusbol(Szamfejtes.Tipus.Egyeb).Contains(sz.FOGJEL) && sz.FejlesztoFoglalkoztatas == true))
             {
                 // Any code other than full time is written as part time.
-                if (TeljesResz == (string)Allando.MunkaidoTipus.TeljesT)
+                if (TeljesResz == Allando.MunkaidoTipus.TeljesT)
                 {
                     szem["heti_munkaido_teljes"].ValueD = HetiMunkaido;
                     szem["heti_munkaido_teljes_tol"].Value = datumforma(kezdet);
@@ -228,7 +228,7 @@ namespace Ber
             // Service time defaults to "N". It becomes "I" only for non-full-time work when
             // VanAranyosSzolgalatiIdoSzamitas allows it, and never for Egyeb with development
             // employment.
-            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 || vallalat.VTIPUS != (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 || vallalat.VTIPUS != Allando.VallalkozasTipusa.Tarsas1)
             {
                 szem["aranyos_szolgalati_ido"].Value = "N";
 
@@ -236,7 +236,7 @@ namespace Ber
                 {
                 }
                 else
-                    if (TeljesResz != (string)Allando.MunkaidoTipus.TeljesT && Szamfejtes.VanAranyosSzolgalatiIdoSzamitas(sz, kezdet, veg)) szem["aranyos_szolgalati_ido"].Value = "I";
+                    if (TeljesResz != Allando.MunkaidoTipus.TeljesT && Szamfejtes.VanAranyosSzolgalatiIdoSzamitas(sz, kezdet, veg)) szem["aranyos_szolgalati_ido"].Value = "I";
             }
 
             if (sz.Kilepes != null && sz.Kilepes.In(kezdet, veg))
@@ -268,7 +268,7 @@ namespace Ber
             // This must follow the block above so that not-insured always ends as "N".
             if (szem["nem_biztositott"].Value=="X") szem["aranyos_szolgalati_ido"].Value = "N";
 
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Tarsas1)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1 && vallalat.VTIPUS == Allando.VallalkozasTipusa.Tarsas1)
             {
                 // This pairing leaves the service time field empty, overriding everything set
                 // above.

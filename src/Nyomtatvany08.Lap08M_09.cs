@@ -71,7 +71,7 @@ namespace Ber
                 // precedence. It stays 0 when there are no severance days, so there is no division
                 // by zero.
                 if (felmenti != null && sz.FelmentesiIdoOsszesNapok != 0)
-                    felmentiBerNapiAtlaga = (decimal)((felmenti.KeziOsszeg ?? felmenti.Osszeg ?? 0) / sz.FelmentesiIdoOsszesNapok);
+                    felmentiBerNapiAtlaga = (felmenti.KeziOsszeg ?? felmenti.Osszeg ?? 0) / sz.FelmentesiIdoOsszesNapok;
 
                 // Severance pay for the days outside this month. For example, 300000 / 30 days =
                 // 10000 a day; 20 of those days outside the month gives 200000.
@@ -104,7 +104,7 @@ namespace Ber
                     // The segment ends at the earlier of 31 December and the exit date.
                     DateTime utolsoNap = Segedeszkoz.Korabbi(new DateTime(sz.SzamfejtesVeg.Year, 12, 31), sz.Kilepes.Value);
                     utolso = sz.Kilepes == null || sz.Kilepes.Value.Year <= Globalis.SzamfejtesiEvInt;
-                    decimal osszesNapok = (decimal)Szamfejtes.MunkanapokSzamaCegesNaptarbol(elsoNap, utolsoNap);
+                    decimal osszesNapok = Szamfejtes.MunkanapokSzamaCegesNaptarbol(elsoNap, utolsoNap);
                     if (sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok != 0)
                     {
                         int hatralevoFelmentesiNapok = sz.FelmentesiIdoOsszesNapok - sz.FelmentesiIdoTargyhoNapok;

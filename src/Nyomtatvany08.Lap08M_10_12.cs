@@ -11,7 +11,7 @@ namespace Ber
         void Lap08M_10(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // Simplified employments go on page 12 instead.
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
             // An employment that ended before this payroll period starts produces no page.
             if (sz.UtolsoMunkanap != null && sz.UtolsoMunkanap < sz.SzamfejtesKezdet) return;
 
@@ -116,7 +116,7 @@ namespace Ber
 
         void Lap08M_11(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
             if (sz.UtolsoMunkanap != null && sz.UtolsoMunkanap < sz.SzamfejtesKezdet) return;
             // Pensioner employees get no page 11.
             if (Szamfejtes.NyugdijasAlkalmazottF(sz)) return;
@@ -259,7 +259,7 @@ namespace Ber
 
         void Lap08M_12(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama, ref int egyszerusitettJogviszonySzam)
         {
-            if (sz.FOGJEL != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
+            if (sz.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6) return;
 
             // Sixteen rows fit on one sheet. For example, a counter of 17 gives sheet 2, row 1 and
             // suffix "_01".
@@ -282,19 +282,19 @@ namespace Ber
                 szem["cegyszfog_masik_allamban_biztositott"].Value = sz.MasikTagallambanBiztositott == true ? "X" : "";
             }
             // A work mode not listed here leaves the type field of the row empty.
-            if (sz.FOGMOD == (string)Allando.FoglalkoztatasModja.Alkalmi6)
+            if (sz.FOGMOD == Allando.FoglalkoztatasModja.Alkalmi6)
             {
                 szem["egyszfog_jellege" + r].Value = "06";
             }
-            else if (sz.FOGMOD == (string)Allando.FoglalkoztatasModja.MezogazdIdeny7)
+            else if (sz.FOGMOD == Allando.FoglalkoztatasModja.MezogazdIdeny7)
             {
                 szem["egyszfog_jellege" + r].Value = "03";
             }
-            else if (sz.FOGMOD == (string)Allando.FoglalkoztatasModja.TurisztIdeny8)
+            else if (sz.FOGMOD == Allando.FoglalkoztatasModja.TurisztIdeny8)
             {
                 szem["egyszfog_jellege" + r].Value = "05";
             }
-            else if (sz.FOGMOD == (string)Allando.FoglalkoztatasModja.FilmipariStatiszta9)
+            else if (sz.FOGMOD == Allando.FoglalkoztatasModja.FilmipariStatiszta9)
             {
                 szem["egyszfog_jellege" + r].Value = "07";
             }
@@ -312,9 +312,9 @@ namespace Ber
                 ).Kerekit();
             szem["egyszfog_kozteher_osszeg" + r].ValueD = (sz.EgyszerusitettKozteher).Kerekit();
             // Film extras get no guaranteed-minimum flag.
-            if (sz.FOGMOD != (string)Allando.FoglalkoztatasModja.FilmipariStatiszta9)
+            if (sz.FOGMOD != Allando.FoglalkoztatasModja.FilmipariStatiszta9)
             {
-                szem["egyszfog_kozteher_garmin" + r].Value = sz.EgyszKotelezoenFizBer == (string)Allando.KotelezoenFizetendoBer.GarantalberminimumG ? "I" : "N";
+                szem["egyszfog_kozteher_garmin" + r].Value = sz.EgyszKotelezoenFizBer == Allando.KotelezoenFizetendoBer.GarantalberminimumG ? "I" : "N";
             }
             szem["egyszfog_netto_osszeg_osszesen"].ValueD += (
                     sz.OsszesBer

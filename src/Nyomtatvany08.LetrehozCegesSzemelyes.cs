@@ -41,7 +41,7 @@ namespace Ber
 
             // The page count rounds up to whole sheets of three, e.g. 7 relationships give (7 + 2)
             // / 3 = 3 sheets.
-            for (int i = 1; i <= (int)((munkaeroPiacJV.Union(munkaeroPiacJV2).Count() + 2) / 3); i++)
+            for (int i = 1; i <= (munkaeroPiacJV.Union(munkaeroPiacJV2).Count() + 2) / 3; i++)
             {
                 // Set before ALapFejlec so the sheet header is written for this page number.
                 ceges.JogviszonySorszam = i;

@@ -46,18 +46,18 @@ namespace Ber
                 szem["vallalat_nev"].Value = vallalat.VNEV;
             }
 
-            if (vallalat.VTIPUS == (string)Allando.VallalkozasTipusa.Ostermelo3)
+            if (vallalat.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3)
             {
                 szem["ostermelo_igszam"].Value = sz.JOGVISZONY.OSTERMIG;
             }
 
             SZEJUT SzeJut;
-            if (sz.JOGVISZONY.FoglalkozasJellege == (string)Allando.FoglalkoztatasJellege.Egyeb5)
+            if (sz.JOGVISZONY.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Egyeb5)
             {
                 SzeJut = sz.SZEJUT.FirstOrDefault();
                 // Only the first SZEJUT entry decides whether the 401-row fields are filled.
                 if (SzeJut != null)
-                    if (SzeJut.N08Sor == (string)Allando.Egyebjut08Sor.Sor_401) {
+                    if (SzeJut.N08Sor == Allando.Egyebjut08Sor.Sor_401) {
                         szem["mg_adoszama"].Value = sz.JOGVISZONY.MGADOSZ;
                         szem["ostermelo_igszam"].Value = sz.JOGVISZONY.OSTERMIG;
                         szem["csaladi_gazd_nyszam"].Value = sz.JOGVISZONY.CSALGAZD;

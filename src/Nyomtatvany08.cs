@@ -123,7 +123,7 @@ namespace Ber
                     // When the counted days fill the whole payroll month, the ratio is a fixed
                     // amount divided by the base instead of a day share. A zero base yields 0
                     // rather than a division by zero.
-                    if (napokSzama == Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, (int)sz.IDOSZAK))
+                    if (napokSzama == Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, sz.IDOSZAK))
                        arany = sz.TbJarulekAlap == 0 ? 0 : 48300.0m / sz.TbJarulekAlap;
                     else
                     {

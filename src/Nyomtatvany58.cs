@@ -320,18 +320,18 @@ namespace Ber
             vallalkozas["tajszam"].Value = szemelyFo.TAJ;
 
 
-            vallalkozas["szekhely_iranyitoszam"].Value = vallalat.IRSZAM != null ? vallalat.IRSZAM : null;
-            vallalkozas["szekhely_varos"].Value = vallalat.HELYSEG != null ? vallalat.HELYSEG : null;
-            vallalkozas["szekhely_kozter_nev"].Value = vallalat.UTCA != null ? vallalat.UTCA : null;
-            vallalkozas["szekhely_kozter_jelleg"].Value = vallalat.KOZTER != null ? vallalat.KOZTER : null;
-            vallalkozas["szekhely_hazszam"].Value = vallalat.HAZSZAM != null ? vallalat.HAZSZAM : null;
-            vallalkozas["szekhely_epulet"].Value = vallalat.EPULET != null ? vallalat.EPULET : null;
-            vallalkozas["szekhely_lepcsohaz"].Value = vallalat.LEPCSO != null ? vallalat.LEPCSO : null;
-            vallalkozas["szekhely_emelet"].Value = vallalat.EMELET != null ? vallalat.EMELET : null;
-            vallalkozas["szekhely_ajto"].Value = vallalat.AJTO != null ? vallalat.AJTO : null;
+            vallalkozas["szekhely_iranyitoszam"].Value = vallalat.IRSZAM;
+            vallalkozas["szekhely_varos"].Value = vallalat.HELYSEG;
+            vallalkozas["szekhely_kozter_nev"].Value = vallalat.UTCA;
+            vallalkozas["szekhely_kozter_jelleg"].Value = vallalat.KOZTER;
+            vallalkozas["szekhely_hazszam"].Value = vallalat.HAZSZAM;
+            vallalkozas["szekhely_epulet"].Value = vallalat.EPULET;
+            vallalkozas["szekhely_lepcsohaz"].Value = vallalat.LEPCSO;
+            vallalkozas["szekhely_emelet"].Value = vallalat.EMELET;
+            vallalkozas["szekhely_ajto"].Value = vallalat.AJTO;
 
-            vallalkozas["ugyintezo_telefonszama"].Value = vallalat.TELEFON != null ? vallalat.TELEFON : null;
-            vallalkozas["ugyintezo_neve"].Value = vallalat.UGYINT != null ? vallalat.UGYINT : null;
+            vallalkozas["ugyintezo_telefonszama"].Value = vallalat.TELEFON;
+            vallalkozas["ugyintezo_neve"].Value = vallalat.UGYINT;
 
             vallalkozas["kezdo_datum"].Value = datumforma(KezdoDatum, false);
             vallalkozas["veg_datum"].Value = datumforma(VegDatum, false);

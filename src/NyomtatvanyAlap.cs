@@ -72,11 +72,11 @@ namespace Ber
         {
             if (!string.IsNullOrEmpty(sz.AlkMinAzonosito))
                 return sz.AlkMinAzonosito;
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Alkalmazott2)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Alkalmazott2)
                 return "20";
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
                 return "25";
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
                 return "46";
             return "";
         }

@@ -98,7 +98,7 @@ namespace Ber
         private static readonly Dictionary<string, Func<SZAMFEJT, bool>> Letszamok = new Dictionary<string, Func<SZAMFEJT, bool>>
         {
             { "szakkap_hj_hallgato_fo", sz => sz.HallgatoiMunkaszerzodes },
-            { "szakkap_hj_szakmunk_fo", sz => sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 || sz.SzakkepzesiSzerzodes },
+            { "szakkap_hj_szakmunk_fo", sz => sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 || sz.SzakkepzesiSzerzodes },
             { "szakkap_hj_vizsga_fo", sz => false },
         };
 
@@ -135,14 +135,14 @@ namespace Ber
         {
             if (sz.KATA)
                 return false;
-            if (sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Egyeni2
-                && (sz.EgyeniVallalkozoSZJASzamitasiMod ?? "") == (string)Allando.EgyeniSZJAFizetesModja.KATA4)
+            if (sz.VallalatTipus == Allando.VallalkozasTipusa.Egyeni2
+                && (sz.EgyeniVallalkozoSZJASzamitasiMod ?? "") == Allando.EgyeniSZJAFizetesModja.KATA4)
                 return false;
-            if ((sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Egyeni2 || sz.VallalatTipus == (string)Allando.VallalkozasTipusa.Ostermelo3)
-                && sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
+            if ((sz.VallalatTipus == Allando.VallalkozasTipusa.Egyeni2 || sz.VallalatTipus == Allando.VallalkozasTipusa.Ostermelo3)
+                && sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallalkozo1)
                 return false;
-            if (sz.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
-                && sz.SzakmTanJarulekFizMod == (string)Allando.SzakmunkasTanJarulekFiz.NemBiztositott3 && sz.SZJAAlap == 0)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
+                && sz.SzakmTanJarulekFizMod == Allando.SzakmunkasTanJarulekFiz.NemBiztositott3 && sz.SZJAAlap == 0)
                 return false;
             return true;
         }

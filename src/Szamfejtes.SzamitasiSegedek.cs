@@ -460,7 +460,7 @@ namespace Ber
                     }
                     // The abroad base is prorated by calendar days from the start abroad to the
                     // end of the period, over the days of the period's month.
-                    szDB.KulfoldiIdoszakJarulekAlap = (szDB.KulfoldiIdoszakJarulekAlap.Value * Segedeszkoz.NaptariNapokSzama(szDB.KulfoldonDolgozikKezdet, szDB.SzamfejtesVeg) / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK)).Kerekit();
+                    szDB.KulfoldiIdoszakJarulekAlap = (szDB.KulfoldiIdoszakJarulekAlap.Value * Segedeszkoz.NaptariNapokSzama(szDB.KulfoldonDolgozikKezdet, szDB.SzamfejtesVeg) / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK)).Kerekit();
                 }
                 else if (szDB.KulfoldonDolgozikVeg.In(SzamfejtesKezdet, SzamfejtesVeg))
                 {
@@ -470,7 +470,7 @@ namespace Ber
                         // period end, minus one for the end day.
                         hazaiResz = (szDB.AlapBer * (MunkanapokSzamaCegesNaptarbol(szDB.KulfoldonDolgozikVeg ?? szDB.SzamfejtesKezdet, szDB.SzamfejtesVeg) - 1) / munkanapok).HaNegativLegyenNulla().Kerekit();
                     }
-                    szDB.KulfoldiIdoszakJarulekAlap = (szDB.KulfoldiIdoszakJarulekAlap.Value * Segedeszkoz.NaptariNapokSzama(szDB.SzamfejtesKezdet, szDB.KulfoldonDolgozikVeg) / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK)).Kerekit();
+                    szDB.KulfoldiIdoszakJarulekAlap = (szDB.KulfoldiIdoszakJarulekAlap.Value * Segedeszkoz.NaptariNapokSzama(szDB.SzamfejtesKezdet, szDB.KulfoldonDolgozikVeg) / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK)).Kerekit();
                 }
                 // The result never falls below the base computed without work abroad.
                 jarulekAlap = Math.Max((szDB.KulfoldiIdoszakJarulekAlap ?? 0) + hazaiResz, eredetiAlap);

@@ -309,8 +309,7 @@ namespace Ber
             else if (tipus == Tipus.Egyszerusitett) s = jogviszonySzavak + " = '" + Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 + "'";
             // The alternatives are wrapped in parentheses so the OR terms of the employee type do
             // not combine with a preceding AND clause.
-            string Sqls = (kellAND ? " AND" : "") + " ( " + s + ") ";
-            return Sqls;
+            return (kellAND ? " AND" : "") + " ( " + s + ") ";
         }
 
         public static Tipus TipusJellegbol(string jelleg)

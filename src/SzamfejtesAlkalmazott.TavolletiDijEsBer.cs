@@ -44,7 +44,7 @@ namespace Ber
 
 
             // egyszerűsített foglalkoztatottra más van
-            if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
+            if (szDB.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 // For this employment type only this absence code gets a value; every other code
                 // returns 0 without reaching the supplements or the multipliers below.
@@ -57,12 +57,11 @@ namespace Ber
 
 
             // közfoglalkoztatottra más van
-            if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
+            if (szDB.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
             {
                 if (tavolletAzon == 17)
                 {
-                    decimal Acs = KozfoglalkoztatottAtlagHaviTeljesitmenyber();
-                    Osszeg = (Havi + Acs) / szDB.MunkanapokSzamaCeges;
+                    Osszeg = (Havi + KozfoglalkoztatottAtlagHaviTeljesitmenyber()) / szDB.MunkanapokSzamaCeges;
                 }
                 else if (tavolletAzon == 22)
                 {
@@ -101,7 +100,7 @@ namespace Ber
 
 
                             // ha az utolsó munkanap a hónap vége, a következő hónap céges munkanapjaival osztunk
-                            if (tavolletAzon == 20)
+                            if (tavolletAzon == (int)Tav.TavollétEgyébokbólFizetett20)
                             {
                                 if (szDB.UtolsoMunkanap != null)
                                 {
@@ -109,7 +108,7 @@ namespace Ber
                                     // the company workdays of the month after it. For a last
                                     // workday of 31 January that is 1 February to 28 February. The
                                     // goto skips the pay-scheme based choice below.
-                                    if (szDB.UtolsoMunkanap.Value == Segedeszkoz.HonapVege((int)szDB.IDOSZAK))
+                                    if (szDB.UtolsoMunkanap.Value == Segedeszkoz.HonapVege(szDB.IDOSZAK))
                                     {
                                         DateTime Tol = szDB.UtolsoMunkanap.Value.AddDays(1);
                                         DateTime Ig = szDB.UtolsoMunkanap.Value.AddDays(1).AddMonths(1).AddDays(-1);
@@ -158,7 +157,7 @@ namespace Ber
 
                             // For hourly pay the daily base is the hourly rate times the daily
                             // working time of that date.
-                            Osszeg = Ora * (decimal)NapiMunkaidoOra;
+                            Osszeg = Ora * NapiMunkaidoOra;
 
                             break;
                         }
@@ -172,7 +171,7 @@ namespace Ber
                     case TDijTipus.Haviber_NMunkKeret5:
 
                         // Alapban nem jár
-                        if (tavolletAzon == 18 && szDB.BerezesiForma != (string)Allando.BerezesiForma.Teljesitmeny3)
+                        if (tavolletAzon == 18 && szDB.BerezesiForma != Allando.BerezesiForma.Teljesitmeny3)
                         {
                             break;
                         }
@@ -214,7 +213,7 @@ namespace Ber
                 // Gond a nem oraberesnel van
                 // ez csak akkentosjelizetlen nem teljesitmeny berezes esetén számít, havidíjastól
                 // nem szabad eldönteni
-                if (!szDB.JOGVISZONY.Oraberes && (tavolletAzon == 18 && szDB.BerezesiForma != (string)Allando.BerezesiForma.Teljesitmeny3))
+                if (!szDB.JOGVISZONY.Oraberes && (tavolletAzon == 18 && szDB.BerezesiForma != Allando.BerezesiForma.Teljesitmeny3))
                 {
                     Osszeg = 0;
                 }
@@ -231,11 +230,11 @@ namespace Ber
             if (tavolletAzon == 16)
             {
                 // közfoglalkoztatottra, egyszerűsített foglalkoztatottra 70%
-                if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
+                if (szDB.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
                 {
                     Osszeg = Osszeg * 70 / 100;
                 }
-                else if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
+                else if (szDB.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 {
                     Osszeg = Osszeg * 70 / 100;
                 }
@@ -297,7 +296,7 @@ namespace Ber
             AlapberTipusUtan = 0;
 
             // hat hónapot vizsgálunk
-            DateTime Datum = Segedeszkoz.HonapEleje((int)honap);
+            DateTime Datum = Segedeszkoz.HonapEleje(honap);
 
             // The window is the six whole months before the month in honap; the current month
             // itself is never included.
@@ -386,7 +385,7 @@ namespace Ber
 
                     // Műszakos vagy éjszakai potlék adatok gyűjtése
                     var qum = from b in sz.SZBERPOT
-                              where b.TavolletiDijbaSzamit == int.Parse((string)Allando.BerpotlekTavolletTipus.MuszakEjszakai1)
+                              where b.TavolletiDijbaSzamit == int.Parse(Allando.BerpotlekTavolletTipus.MuszakEjszakai1)
                               select b;
                     if (qum != null)
                     {
@@ -396,7 +395,7 @@ namespace Ber
 
                     // ügyeleti és készenlét
                     var qug = from b in sz.SZBERPOT
-                              where b.TavolletiDijbaSzamit == int.Parse((string)Allando.BerpotlekTavolletTipus.UgyeletKeszenlet2)
+                              where b.TavolletiDijbaSzamit == int.Parse(Allando.BerpotlekTavolletTipus.UgyeletKeszenlet2)
                               select b;
                     if (qug != null)
                     {
@@ -407,7 +406,7 @@ namespace Ber
 
                     // vasárnapok ahol tudjuk hogy dolgoztak,a  vasárnapi potlékok
                     var qvp = from b in sz.SZBERPOT
-                              where b.TavolletiDijbaSzamit == int.Parse((string)Allando.BerpotlekTavolletTipus.VasarnapiPotlek4)
+                              where b.TavolletiDijbaSzamit == int.Parse(Allando.BerpotlekTavolletTipus.VasarnapiPotlek4)
                               select b;
                     if (qvp != null)
                     {
@@ -420,7 +419,7 @@ namespace Ber
 
                     // egyéb
                     var qeg = from b in sz.SZBERPOT
-                              where b.TavolletiDijbaSzamit == int.Parse((string)Allando.BerpotlekTavolletTipus.EgyebPotlek3)
+                              where b.TavolletiDijbaSzamit == int.Parse(Allando.BerpotlekTavolletTipus.EgyebPotlek3)
                               select b;
                     if (qeg != null)
                     {
@@ -453,7 +452,7 @@ namespace Ber
                         TeljesitmenyberOsszege = TeljesitmenyberOsszege + ta.TeljesitmenyberOsszege;
                         EgyebPotlekOsszeg = EgyebPotlekOsszeg + ta.EgyebPotlekOsszeg;
                         // A null paid absence is treated as 0 hours.
-                        Tavollet10VONOraelen = Tavollet10VONOraelen + (ta.LedolgozottOra + (decimal)(ta.FizetettTavolletOra ?? 0));
+                        Tavollet10VONOraelen = Tavollet10VONOraelen + (ta.LedolgozottOra + (ta.FizetettTavolletOra ?? 0));
 
                     }
                 }
@@ -528,7 +527,7 @@ namespace Ber
             }
 
             // Ez alapján osztanak, nem a teljesítmény ora ami alapján számszolnak
-            if (TeljesitmenyberesOra != 0 && szDB.BerezesiForma != (string)Allando.BerezesiForma.Ido1)
+            if (TeljesitmenyberesOra != 0 && szDB.BerezesiForma != Allando.BerezesiForma.Ido1)
             {
                 TeljesitmenyberUtan = TeljesitmenyberOsszege / TeljesitmenyberesOra;
             }
@@ -540,7 +539,7 @@ namespace Ber
             // This part comes from the current payroll's supplements, not from the six-month
             // history. It is turned into an hourly value with the possible hours of the current
             // month.
-            AlapberTipusUtan = szDB.SZBERPOT.Where(b => b.TavolletiDijbaSzamit == int.Parse((string)Allando.BerpotlekTavolletTipus.Alapberbe5)).Sum(s => s.KeziOsszeg ?? s.Osszeg) ?? 0;
+            AlapberTipusUtan = szDB.SZBERPOT.Where(b => b.TavolletiDijbaSzamit == int.Parse(Allando.BerpotlekTavolletTipus.Alapberbe5)).Sum(s => s.KeziOsszeg ?? s.Osszeg) ?? 0;
             // ezt még el kell osztani a havi munkaórák számával
             if (AlapberTipusUtan != 0)
             {
@@ -567,7 +566,7 @@ namespace Ber
             {
                 // Each period's company workdays are weighted by Ertek / 5. For example, 21
                 // workdays with Ertek 40 give 21 * 8 = 168 hours.
-                ora = ora + (Szamfejtes.MunkanapokSzamaCegesNaptarbol(item.Kezdet, item.Veg)) * (item.Ertek / (decimal)5);
+                ora = ora + (Szamfejtes.MunkanapokSzamaCegesNaptarbol(item.Kezdet, item.Veg)) * (item.Ertek / 5m);
             }
             return ora;
         }
@@ -619,7 +618,7 @@ namespace Ber
             var tdijtipus = MilyenTDijTipusu();
 
 
-            if (szDB.FOGJEL == (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 && szDB.SzakmTanJarulekFizMod == (string)Allando.SzakmunkasTanJarulekFiz.NemBiztositott3)
+            if (szDB.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3 && szDB.SzakmTanJarulekFizMod == Allando.SzakmunkasTanJarulekFiz.NemBiztositott3)
             {
 
                 int HanyHetretSzamolunk = Segedeszkoz.MegkezdettHetekSzamaHonapban(kezdet, veg);
@@ -655,7 +654,7 @@ namespace Ber
                                 // The reduction is prorated by the absence workdays over the
                                 // week's workdays. With 2 of 5 days it is 7848.750 * 2 / 5 =
                                 // 3139.5.
-                                Kedvezmeny = Kedvezmeny * MunkanapokGyed / (decimal)MunkanapokSzakmMegkezdottHet;
+                                Kedvezmeny = Kedvezmeny * MunkanapokGyed / MunkanapokSzakmMegkezdottHet;
                                 SzakmunkasHavidij = SzakmunkasHavidij - Kedvezmeny;
                             }
 
@@ -707,7 +706,7 @@ namespace Ber
                 decimal Osszeg1;
 
                 //ha havidíjnál nem használunk eltérő munkarendet akkor a lehetséges munkanapok alapján osztunk el
-                if (szDB.BeosztasNelkOrakKezelese && szDB.FOGJEL != (string)Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
+                if (szDB.BeosztasNelkOrakKezelese && szDB.FOGJEL != Allando.FoglalkoztatasJellege.SzakmunkasTanulo3)
                 {
                     Osszeg = 0;     //amikor a cégesnek is dolgozni kell
                     Osszeg1 = 0;    //amikor az alkalmazottnak is dolgozni kell
@@ -810,7 +809,7 @@ namespace Ber
         /// <returns></returns>
         private TDijTipus MilyenTDijTipusu()
         {
-            if (szDB.JOGVISZONY.Oraberes || szDB.BerezesiForma == (string)Allando.BerezesiForma.Teljesitmeny3)
+            if (szDB.JOGVISZONY.Oraberes || szDB.BerezesiForma == Allando.BerezesiForma.Teljesitmeny3)
             {
                 if (szDB.ELTEROMUNK == true)
                 {

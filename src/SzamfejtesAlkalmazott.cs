@@ -26,20 +26,20 @@ namespace Ber
             {
                 mini = Osszeg_LegalabbMinJarAlapTavolletIdoaranyos(mini);
 
-                DateTime kov = Segedeszkoz.HonapVege((int)szDB.IDOSZAK).AddDays(1);
+                DateTime kov = Segedeszkoz.HonapVege(szDB.IDOSZAK).AddDays(1);
                 DateTime kovVeg = kov.AddMonths(1).AddDays(-1);
                 // kov is the first day and kovVeg the last day of the month being added; both are
                 // recomputed from kov at the end of the loop, so month lengths follow the
                 // calendar.
                 while (kov <= szDB.Kilepes)
                 {
-                    if (szDB.Kilepes >= kovVeg) mini = mini + new decimal(48300);
+                    if (szDB.Kilepes >= kovVeg) mini = mini + 48300m;
                     else
                     {
                         // A partial month counts calendar days only up to the earlier of the month
                         // end and the exit date.
                         decimal ntsz = Segedeszkoz.NaptariNapokSzama(kov, Segedeszkoz.Korabbi(kovVeg, szDB.Kilepes.Value));
-                        mini += new decimal(1610).Kerekit() * ntsz;
+                        mini += 1610m.Kerekit() * ntsz;
                     }
                     kov = kov.AddMonths(1);
                     kovVeg = kov.AddMonths(1).AddDays(-1);
@@ -64,7 +64,7 @@ namespace Ber
         }
         private decimal Osszeg_LegalabbMinJarAlapTavolletIdoaranyos(decimal alap)
         {
-            decimal mini = new decimal(48300);
+            decimal mini = 48300m;
             if (!NincsTavollet())
             {
                 // Only unpaid absences count here, except codes 2 and 10; the manual day count
@@ -79,7 +79,7 @@ namespace Ber
                     // Pro-rates the monthly base by the days not lost to absence, e.g. 48300 / 30
                     // * (31 - 5) = 41860 for a 31-day month with 5 lost days; the division comes
                     // first, so the result carries the rounding of 48300 / 30.
-                    mini = mini / 30 * (Segedeszkoz.HonapVege((int)honap).Day - tavolletNap);
+                    mini = mini / 30 * (Segedeszkoz.HonapVege(honap).Day - tavolletNap);
                 }
             }
             // The pro-rated amount is a floor: a larger incoming base is kept unchanged.
@@ -240,7 +240,7 @@ namespace Ber
                 for (int i = 0; i < FizetettTavolletNaptar.MaxNapok; i++)
                     if (FizetettTavolletNaptar.Napok[i] == "FELM"
                         && NaptipusNaptar.Napok[i] == "U")
-                        o += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, i + 1));
+                        o += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, i + 1));
                 return o;
             }
         }
@@ -306,12 +306,12 @@ namespace Ber
             {
                 if (NemFizetettTavolletNaptar.Napok[honapNapja] == "" && (FizetettTavolletNaptar.Napok[honapNapja] == "" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN"))
                     if (tt[honapNapja].ToString() == "M" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN")
-                        return NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
+                        return NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, honapNapja + 1));
             }
             else if (NemFizetettTavolletNaptar.Napok[honapNapja] == "")
                     if (FizetettTavolletNaptar.Napok[honapNapja] == "" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN")
                         if (tt[honapNapja].ToString() == "M")
-                        return NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
+                        return NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, honapNapja + 1));
             return 0;
         }
 
@@ -351,8 +351,7 @@ namespace Ber
                     PropertyInfo no = properties.FirstOrDefault(p => p.Name == "N" + (i + 1));
                     if (no != null)
                     {
-                        decimal n = (decimal?)no.GetValue(szDB.NORA, null) ?? 0;
-                        d += n;
+                        d += (decimal?)no.GetValue(szDB.NORA, null) ?? 0;
                     }
                 }
             }
@@ -384,8 +383,7 @@ namespace Ber
                 PropertyInfo no = properties.FirstOrDefault(p => p.Name == "N" + honapNapja);
                 if (no != null)
                 {
-                    decimal n = (decimal?)no.GetValue(szDB.NORA, null) ?? 0;
-                    d += n;
+                    d += (decimal?)no.GetValue(szDB.NORA, null) ?? 0;
                 }
             }
             else
@@ -394,10 +392,10 @@ namespace Ber
                 if (szDB.KozfoglMunkszunDijazas == true && szDB.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4)
                 {
                     if (NemFizetettTavolletNaptar.Napok[honapNapja] == "" && (FizetettTavolletNaptar.Napok[honapNapja] == "" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN") && (NaptipusNaptar.Napok[honapNapja] == "M" || FizetettTavolletNaptar.Napok[honapNapja] == "FÜNN"))
-                        d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
+                        d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, honapNapja + 1));
                 }
                 else if (NemFizetettTavolletNaptar.Napok[honapNapja] == "" && FizetettTavolletNaptar.Napok[honapNapja] == "" && NaptipusNaptar.Napok[honapNapja] == "M")
-                    d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, honapNapja + 1));
+                    d += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, honapNapja + 1));
             }
             return d;
         }
@@ -425,13 +423,13 @@ namespace Ber
                         decimal eleji = haviAlap / (szDB.MunkanapokSzamaCeges * NapiMunkaido());
                         // 174 is used as the monthly hours at 40 hours a week, scaled to the
                         // actual weekly hours; e.g. 348000 / 174 * 40 / 20 = 4000.
-                        decimal vegi = haviAlap / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
+                        decimal vegi = haviAlap / 174m * 40m / szDB.HETIMIDO;
                         if (mSzorzo <= 1) d = eleji;
                         else d = (eleji + vegi * (mSzorzo - 1)) / mSzorzo;
                     }
                 }
                 else if (szDB.HETIMIDO == 0) d = 0;
-                else d = haviAlap / new decimal(174) * new decimal(40) / szDB.HETIMIDO;
+                else d = haviAlap / 174m * 40m / szDB.HETIMIDO;
             }
             
             // The rate is rounded to 2 decimals.
@@ -468,8 +466,8 @@ namespace Ber
                 if (NaptipusNaptar.Napok[i - 1] == "M" || NaptipusNaptar.Napok[i - 1] == "U")
                 {
                     mNap += 1;
-                    mOra += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, i));
-                    mOsszeg += TavolletiDijEgyNapra(new DateTime(Globalis.SzamfejtesiEvInt, (int)szDB.IDOSZAK, i), tavollet.TAVOKAZ);
+                    mOra += NapiMunkaido(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, i));
+                    mOsszeg += TavolletiDijEgyNapra(new DateTime(Globalis.SzamfejtesiEvInt, szDB.IDOSZAK, i), tavollet.TAVOKAZ);
                 }
             }
             tavollet.NapokSzama = mNap;
